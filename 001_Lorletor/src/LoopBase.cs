@@ -19,7 +19,8 @@ namespace Lorletor
             OK = 0,
             Fault = 1,
             PreAlarm = 2,
-            Alarm = 3
+            Alarm = 3,
+            Default = 4
         }
 
         //---- delegate StateChange
@@ -47,6 +48,14 @@ namespace Lorletor
             bool FixedIOQty { get; }
             int MaxOutputs { get; }
         }
+
+        // Kinds of device, tested with 'is'.
+        public interface SounderType { }
+        public interface IOType { }
+        public interface ZMUType { }
+        public interface ICallPointType { }
+        public interface IReservedType { }
+        public interface IBoosterType { }
 
         public class LoopDeviceData
         {

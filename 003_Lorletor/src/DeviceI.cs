@@ -312,6 +312,7 @@ namespace Lorletor
         {
             public const byte DeviceID = 10;
             public override Image DeviceImage { get { return Properties.Images.Voice; } }
+            public override DeviceState State { get { return 0 == this.AnalogueValue0 ? DeviceState.Fault : DeviceState.OK; } }
             public int MaxOutputs { get { return 2; } }
             public VoiceAnnunciator(byte[] bs) : base(bs) { }
         }

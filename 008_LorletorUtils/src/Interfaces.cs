@@ -35,4 +35,9 @@ namespace Lorletor.Utils {
 		int DropDownWidthLabelledObject { get; }
 		int DropDownWidthNumberedObject { get; }
 	}
+
+	/// <summary>
+	/// Marks a class whose public members may be called from several threads at once.
+	/// </summary>
+	public interface IThreadSafe { }
 }

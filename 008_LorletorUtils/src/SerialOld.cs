@@ -5,7 +5,7 @@ namespace Lorletor.Utils
 {
     public class SerialOld
     {
-        public class XModemRecvOld : LongRunningTaskOld, IAmCancellable
+        public class XModemRecvOld : LongRunningTask, IAmCancellable
         {
             private string port;
             private byte[] res = new byte[0];

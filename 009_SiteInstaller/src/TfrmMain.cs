@@ -383,7 +383,7 @@ namespace Site_Installer
                 dlg.ShowDialog();
         }
 
-        class ScreenCalib : LongRunningTaskOld, IAmCancellable
+        class ScreenCalib : LongRunningTask, IAmCancellable
         {
             public override string JobName { get { return Resources.ScreenCal; } }
             public readonly string Port;
@@ -478,7 +478,7 @@ namespace Site_Installer
             }
         }
 
-        class ScreenGrab : LongRunningTaskOld
+        class ScreenGrab : LongRunningTask
         {
             public override string JobName { get { return Resources.ScreenGrab; } }
             public readonly string Port;
@@ -555,7 +555,7 @@ namespace Site_Installer
             }
         }
 
-        class ResetPanel : LongRunningTaskOld
+        class ResetPanel : LongRunningTask
         {
             public override string JobName { get { return Resources.ResetPanel; } }
             public readonly string Port;
@@ -617,7 +617,7 @@ namespace Site_Installer
             }
         }
 
-        class EraseCDR : LongRunningTaskOld
+        class EraseCDR : LongRunningTask
         {
             public override string JobName { get { return Resources.EraseCDR; } }
             public readonly string Port;

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 
 using Lorletor.Utils;
+using Lorletor.Panels.UK;
 
 namespace Lorletor.LoopDevices
 {

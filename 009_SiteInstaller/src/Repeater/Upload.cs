@@ -9,7 +9,7 @@ using Lorletor.Utils;
 
 namespace Site_Installer.Repeater
 {
-   public abstract class Upload : LongRunningTaskOld
+   public abstract class Upload : LongRunningTask
    {
       protected const byte ACK = 77;
       protected const byte NACK = 125;

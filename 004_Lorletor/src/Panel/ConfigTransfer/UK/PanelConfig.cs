@@ -14,7 +14,7 @@ using Data = System.Data;
 
 namespace Lorletor.Panel.ConfigTransfer.UK
 {
-  public class PanelConfig : LongRunningTaskOld, IAmCancellable, IAmCheckable
+  public class PanelConfig : LongRunningTask, IAmCancellable, IAmCheckable
   {
     public class Zone : IAmCheckable
     {

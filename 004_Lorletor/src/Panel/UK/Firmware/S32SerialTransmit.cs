@@ -6,7 +6,7 @@ using Lorletor.Panel.ConfigTransfer.UK.Properties;
 
 namespace Lorletor.Panel.UK.Firmware
 {
-    public class S32SerialTransmit:Lorletor.Utils.LongRunningTaskOld
+    public class S32SerialTransmit:Lorletor.Utils.LongRunningTask
     {
         private readonly MotorolaSFile sFile;
 

@@ -133,7 +133,7 @@ namespace Lorletor.Panel.ConfigTransfer.UK.FanCtrlr {
 	/// Uploads fan controller rules and channel settings for one zoned device at 9600 baud; every
 	/// frame must be acknowledged.
 	/// </summary>
-	public class FanControllerUpload : LongRunningTaskOld, IAmCancellable {
+	public class FanControllerUpload : LongRunningTask, IAmCancellable {
 		private const int MaxPacketResends = 2;
 		private readonly SerialPort port;
 		private readonly IDbConnection db;
