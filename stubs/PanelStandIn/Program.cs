@@ -125,18 +125,18 @@ namespace PanelStandIn
                 unlink(linkPath);
             if (symlink(slave, linkPath) != 0)
                 throw new IOException("cannot link " + linkPath);
+            // Each opening of the port sets its speed (SerialPort.Open): the speed left behind after
+            // each session, 50 baud, which the program never asks for, tells that no new one began.
+            byte[] termios = new byte[64];
+            tcgetattr(master, termios);
+            cfsetspeed(termios, B50);
+            tcsetattr(master, 0, termios);
             Console.WriteLine("{0} ready on {1} ({2})", device, linkPath, slave);
             Log("Power on", "");
             new Thread(Commands) { IsBackground = true }.Start();
 
-            // Each opening of the port sets its speed (SerialPort.Open): the speed left behind after
-            // each session, 50 baud, which the program never asks for, tells that no new one began.
-            byte[] termios = new byte[64];
             while (true)
             {
-                tcgetattr(master, termios);
-                cfsetspeed(termios, B50);
-                tcsetattr(master, 0, termios);
                 bool flushed = false;
                 while (true)
                 {
@@ -168,6 +168,9 @@ namespace PanelStandIn
                 {
                     Console.WriteLine("ended: " + e.Message);
                 }
+                tcgetattr(master, termios);
+                cfsetspeed(termios, B50);
+                tcsetattr(master, 0, termios);
             }
         }
 
