@@ -107,6 +107,12 @@ namespace Tests
         }
 
         [Fact]
+        public void DeviceTypeNameOfAClassWithoutANameIsMarked()
+        {
+            Assert.Equal("*BitStatesDevice", new BitStatesDevice(new byte[4]).DeviceTypeName);
+        }
+
+        [Fact]
         public void StateChangedFiresOnAChangeOfStateOrOnLeavingZero()
         {
             Device d = Device.Create(1, typeof(FireDevice));
