@@ -47,5 +47,16 @@ namespace Lorletor.Utils
                 return Convert.ToInt32(cmd.ExecuteScalar());
             }
         }
+
+        // Signatures only, so that 004 compiles; the schema work comes with the database issue.
+        public static void ApplySchemaChanges(IDbConnection db, bool allowSchemaUpdates, bool allowFutureReading, string appVersion, int maxVersion, System.Resources.ResourceManager rm)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static void ApplySchemaChange(IDbConnection db, int version, bool allowSchemaUpdates, string appVersion, System.Resources.ResourceManager rm)
+        {
+            throw new NotImplementedException();
+        }
     }
 }
