@@ -1,7 +1,7 @@
 using System;
 using Lorletor;
-using Lorletor.Panel.ConfigTransfer.UK.PanelConfig;
-using Lorletor.DeviceI;
+using static Lorletor.Panel.ConfigTransfer.UK.PanelConfig;
+using static Lorletor.DeviceI;
 
 namespace Lorletor.Panels.UK
 {

@@ -31,6 +31,11 @@ namespace Lorletor.Panel.ConfigTransfer.UK
       return Convert.ToInt32( createCommand( "SELECT @@IDENTITY", db, tx ).ExecuteScalar() );
     }
 
+    public static IDbCommand createCommand( string sql, IDbConnection db )
+    {
+      return createCommand( sql, db, null );
+    }
+
     public static IDbCommand createCommand( string sql, IDbConnection db, IDbTransaction tx )
     {
       IDbCommand ret = db.CreateCommand();

@@ -79,7 +79,7 @@ namespace Lorletor.Panel.ConfigTransfer.UK
 
                             // A character listed twice keeps its last mapping. For example
                             // "0x41,0x42 0x00C5" maps U+00C5 to the two bytes 41 42.
-                            encodingDictionary[Convert.ToChar(short.Parse(split[1].Substring(2), NumberStyles.HexNumber))] = nt3881d_02Sequence;
+                            encodingDictionary[System.Convert.ToChar(short.Parse(split[1].Substring(2), NumberStyles.HexNumber))] = nt3881d_02Sequence;
                         }
                     }
                 }

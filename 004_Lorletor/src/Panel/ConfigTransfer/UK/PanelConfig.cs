@@ -433,7 +433,7 @@ namespace Lorletor.Panel.ConfigTransfer.UK
         }
       }
 
-      public enum OutputTypeID { FPE = 1, FRE, AuxRelay, FireBrigade1 = 7, FireBrigade2, FaultRelay, Sounder1, Sounder2}
+      public enum OutputTypeID { FPE = 1, FRE, AuxRelay, FireBrigade1 = 7, FireBrigade2, FaultRelay, Sounder1, Sounder2, Sounders, RFTransceiver}
       public class PanelOutput
       {
         public OutputTypeID                 ID;
@@ -769,6 +769,7 @@ namespace Lorletor.Panel.ConfigTransfer.UK
       }
     }
 
+    public enum DeviceType : byte { Sounder = 8, IoUnit = 11 }
     public enum ResultCode { OK = 77, Fail = 93, BadData = 109, Resend = 125 }
 
     public enum TriggerType { Fire = 0, Fault, Reset, Silence, IsolateZones, IsolateAddresses, PreAlarm, Evacuate, FireAndExtActivate, FREActivate, NoneFire, TestMode, NotSet = 255 }
@@ -1566,10 +1567,10 @@ namespace Lorletor.Panel.ConfigTransfer.UK
     {
       if(panel.IFCs != null && panel.IFCs.Count > 0)
       {
-        using(Data.IDbCommand addIFC = Database.createCommand("INSERT INTO tblIntegratedFanControllers(PanelID, Index) VALUES(?, ?)", db, tx))
+        using(Data.IDbCommand addIFC = Database.createCommand("INSERT INTO tblIntegratedFanControllers(PanelID, CtrlrIndex) VALUES(?, ?)", db, tx))
         {
           using(Data.IDbCommand addIfcInput = Database.createCommand(
-            @"INSERT INTO tblIntegratedFanControllerInputs(IfcID, Index, Label,
+            @"INSERT INTO tblIntegratedFanControllerInputs(IfcID, InputIndex, Label,
 							TargetPanelAddr, TargetLoop, TargetAddr,
 							ConfirmPanelAddr, ConfirmLoop, ConfirmAddr)
 						VALUES(?, ?, ?, ?, ?, ?, ?, ?, ?)", db, tx))
@@ -1584,7 +1585,7 @@ namespace Lorletor.Panel.ConfigTransfer.UK
 
               foreach(KeyValuePair<byte, PanelConfig.Panel.IntegratedFanController.IntegratedFanControllerInput> ifciPar in ifcPar.Value.IFCInputs)
               {
-                Database.addParameter(addIfcInput, "ifcid", ifcPar.Key);
+                Database.addParameter(addIfcInput, "ifcid", ifcIndex);
                 Database.addParameter(addIfcInput, "index", ifciPar.Key);
                 Database.addParameter(addIfcInput, "label", ifciPar.Value.Label);
                 if(ifciPar.Value.TargetAddr.HasValue)
