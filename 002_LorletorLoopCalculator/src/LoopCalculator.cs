@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Lorletor.Panels.UK;
 using Lorletor.Reports;
-using Lorletor.Reports.ReportDataTemplate;
+using static Lorletor.Reports.ReportDataTemplate;
 using Lorletor.Utils;
 using System.Xml;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Lorletor.LoopCalculator;
-using Lorletor.Reports.UK;
 
 namespace Lorletor.LoopCalculator
 {

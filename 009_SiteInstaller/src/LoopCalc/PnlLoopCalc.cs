@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Lorletor.LoopCalculator;
-using Lorletor.LoopCalculator.UK;
 using Lorletor.Utils;
 using Lorletor.Panels.UK;
 using Lorletor.DeviceI;
@@ -1449,6 +1448,7 @@ namespace Site_Installer.LoopCalc
 								calcDevice.Count = 1;
 								calcDevice.IsSounder = device is Lorletor.Device.SounderType;
 								calcDevice.IsIO = device is Lorletor.Device.IOType;
+								calcDevice.IsZMU = device is Lorletor.Device.ZMUType;
 								calcDevice.UpdateData(0, prod);
 								calcDevice.TypeDesc = device.DeviceTypeName;
 								calcDevice.ProductDesc = prod.ID + ": " + prod.Name;
