@@ -81,15 +81,15 @@ namespace Lorletor.LoopCalculator
             // 
             this.lblDeviceCount.Location = new System.Drawing.Point(6, 18);
             this.lblDeviceCount.Name = "lblDeviceCount";
-            this.lblDeviceCount.Size = new System.Drawing.Size(150, 15);
+            this.lblDeviceCount.Size = new System.Drawing.Size(165, 15);
             this.lblDeviceCount.TabIndex = 1;
             this.lblDeviceCount.Text = "Devices:";
             // 
             // txtDeviceCount
             // 
-            this.txtDeviceCount.Location = new System.Drawing.Point(160, 18);
+            this.txtDeviceCount.Location = new System.Drawing.Point(175, 18);
             this.txtDeviceCount.Name = "txtDeviceCount";
-            this.txtDeviceCount.Size = new System.Drawing.Size(90, 15);
+            this.txtDeviceCount.Size = new System.Drawing.Size(75, 15);
             this.txtDeviceCount.TabIndex = 2;
             this.txtDeviceCount.Text = "0";
             // 
@@ -97,15 +97,15 @@ namespace Lorletor.LoopCalculator
             // 
             this.lblSounderDeviceCount.Location = new System.Drawing.Point(6, 33);
             this.lblSounderDeviceCount.Name = "lblSounderDeviceCount";
-            this.lblSounderDeviceCount.Size = new System.Drawing.Size(150, 15);
+            this.lblSounderDeviceCount.Size = new System.Drawing.Size(165, 15);
             this.lblSounderDeviceCount.TabIndex = 3;
             this.lblSounderDeviceCount.Text = "Sounders:";
             // 
             // txtSounderDeviceCount
             // 
-            this.txtSounderDeviceCount.Location = new System.Drawing.Point(160, 33);
+            this.txtSounderDeviceCount.Location = new System.Drawing.Point(175, 33);
             this.txtSounderDeviceCount.Name = "txtSounderDeviceCount";
-            this.txtSounderDeviceCount.Size = new System.Drawing.Size(90, 15);
+            this.txtSounderDeviceCount.Size = new System.Drawing.Size(75, 15);
             this.txtSounderDeviceCount.TabIndex = 4;
             this.txtSounderDeviceCount.Text = "0";
             // 
@@ -113,15 +113,15 @@ namespace Lorletor.LoopCalculator
             // 
             this.lblIODeviceCount.Location = new System.Drawing.Point(6, 48);
             this.lblIODeviceCount.Name = "lblIODeviceCount";
-            this.lblIODeviceCount.Size = new System.Drawing.Size(150, 15);
+            this.lblIODeviceCount.Size = new System.Drawing.Size(165, 15);
             this.lblIODeviceCount.TabIndex = 5;
             this.lblIODeviceCount.Text = "I/O devices:";
             // 
             // txtIODeviceCount
             // 
-            this.txtIODeviceCount.Location = new System.Drawing.Point(160, 48);
+            this.txtIODeviceCount.Location = new System.Drawing.Point(175, 48);
             this.txtIODeviceCount.Name = "txtIODeviceCount";
-            this.txtIODeviceCount.Size = new System.Drawing.Size(90, 15);
+            this.txtIODeviceCount.Size = new System.Drawing.Size(75, 15);
             this.txtIODeviceCount.TabIndex = 6;
             this.txtIODeviceCount.Text = "0";
             // 
@@ -129,15 +129,15 @@ namespace Lorletor.LoopCalculator
             // 
             this.lblZMUDeviceCount.Location = new System.Drawing.Point(6, 63);
             this.lblZMUDeviceCount.Name = "lblZMUDeviceCount";
-            this.lblZMUDeviceCount.Size = new System.Drawing.Size(150, 15);
+            this.lblZMUDeviceCount.Size = new System.Drawing.Size(165, 15);
             this.lblZMUDeviceCount.TabIndex = 7;
             this.lblZMUDeviceCount.Text = "Zone monitor units:";
             // 
             // txtZMUDeviceCount
             // 
-            this.txtZMUDeviceCount.Location = new System.Drawing.Point(160, 63);
+            this.txtZMUDeviceCount.Location = new System.Drawing.Point(175, 63);
             this.txtZMUDeviceCount.Name = "txtZMUDeviceCount";
-            this.txtZMUDeviceCount.Size = new System.Drawing.Size(90, 15);
+            this.txtZMUDeviceCount.Size = new System.Drawing.Size(75, 15);
             this.txtZMUDeviceCount.TabIndex = 8;
             this.txtZMUDeviceCount.Text = "0";
             // 
@@ -145,15 +145,15 @@ namespace Lorletor.LoopCalculator
             // 
             this.lblCableLength.Location = new System.Drawing.Point(6, 78);
             this.lblCableLength.Name = "lblCableLength";
-            this.lblCableLength.Size = new System.Drawing.Size(150, 15);
+            this.lblCableLength.Size = new System.Drawing.Size(165, 15);
             this.lblCableLength.TabIndex = 9;
             this.lblCableLength.Text = "Cable length (m):";
             // 
             // txtCableLength
             // 
-            this.txtCableLength.Location = new System.Drawing.Point(160, 78);
+            this.txtCableLength.Location = new System.Drawing.Point(175, 78);
             this.txtCableLength.Name = "txtCableLength";
-            this.txtCableLength.Size = new System.Drawing.Size(90, 15);
+            this.txtCableLength.Size = new System.Drawing.Size(75, 15);
             this.txtCableLength.TabIndex = 10;
             this.txtCableLength.Text = "0";
             // 
@@ -161,15 +161,15 @@ namespace Lorletor.LoopCalculator
             // 
             this.lblVoltageDropNormal.Location = new System.Drawing.Point(6, 93);
             this.lblVoltageDropNormal.Name = "lblVoltageDropNormal";
-            this.lblVoltageDropNormal.Size = new System.Drawing.Size(150, 15);
+            this.lblVoltageDropNormal.Size = new System.Drawing.Size(165, 15);
             this.lblVoltageDropNormal.TabIndex = 11;
             this.lblVoltageDropNormal.Text = "Voltage drop, normal (V):";
             // 
             // txtVoltageDropNormal
             // 
-            this.txtVoltageDropNormal.Location = new System.Drawing.Point(160, 93);
+            this.txtVoltageDropNormal.Location = new System.Drawing.Point(175, 93);
             this.txtVoltageDropNormal.Name = "txtVoltageDropNormal";
-            this.txtVoltageDropNormal.Size = new System.Drawing.Size(90, 15);
+            this.txtVoltageDropNormal.Size = new System.Drawing.Size(75, 15);
             this.txtVoltageDropNormal.TabIndex = 12;
             this.txtVoltageDropNormal.Text = "0";
             // 
@@ -177,15 +177,15 @@ namespace Lorletor.LoopCalculator
             // 
             this.lblVoltageDropAlarm.Location = new System.Drawing.Point(6, 108);
             this.lblVoltageDropAlarm.Name = "lblVoltageDropAlarm";
-            this.lblVoltageDropAlarm.Size = new System.Drawing.Size(150, 15);
+            this.lblVoltageDropAlarm.Size = new System.Drawing.Size(165, 15);
             this.lblVoltageDropAlarm.TabIndex = 13;
             this.lblVoltageDropAlarm.Text = "Voltage drop, alarm (V):";
             // 
             // txtVoltageDropAlarm
             // 
-            this.txtVoltageDropAlarm.Location = new System.Drawing.Point(160, 108);
+            this.txtVoltageDropAlarm.Location = new System.Drawing.Point(175, 108);
             this.txtVoltageDropAlarm.Name = "txtVoltageDropAlarm";
-            this.txtVoltageDropAlarm.Size = new System.Drawing.Size(90, 15);
+            this.txtVoltageDropAlarm.Size = new System.Drawing.Size(75, 15);
             this.txtVoltageDropAlarm.TabIndex = 14;
             this.txtVoltageDropAlarm.Text = "0";
             // 
@@ -193,15 +193,15 @@ namespace Lorletor.LoopCalculator
             // 
             this.lblVoltageDropMax.Location = new System.Drawing.Point(6, 123);
             this.lblVoltageDropMax.Name = "lblVoltageDropMax";
-            this.lblVoltageDropMax.Size = new System.Drawing.Size(150, 15);
+            this.lblVoltageDropMax.Size = new System.Drawing.Size(165, 15);
             this.lblVoltageDropMax.TabIndex = 15;
             this.lblVoltageDropMax.Text = "Voltage drop allowed (V):";
             // 
             // txtVoltageDropMax
             // 
-            this.txtVoltageDropMax.Location = new System.Drawing.Point(160, 123);
+            this.txtVoltageDropMax.Location = new System.Drawing.Point(175, 123);
             this.txtVoltageDropMax.Name = "txtVoltageDropMax";
-            this.txtVoltageDropMax.Size = new System.Drawing.Size(90, 15);
+            this.txtVoltageDropMax.Size = new System.Drawing.Size(75, 15);
             this.txtVoltageDropMax.TabIndex = 16;
             this.txtVoltageDropMax.Text = "0";
             // 
@@ -209,15 +209,15 @@ namespace Lorletor.LoopCalculator
             // 
             this.lblCurrentNormal.Location = new System.Drawing.Point(6, 138);
             this.lblCurrentNormal.Name = "lblCurrentNormal";
-            this.lblCurrentNormal.Size = new System.Drawing.Size(150, 15);
+            this.lblCurrentNormal.Size = new System.Drawing.Size(165, 15);
             this.lblCurrentNormal.TabIndex = 17;
             this.lblCurrentNormal.Text = "Current, normal (A):";
             // 
             // txtCurrentNormal
             // 
-            this.txtCurrentNormal.Location = new System.Drawing.Point(160, 138);
+            this.txtCurrentNormal.Location = new System.Drawing.Point(175, 138);
             this.txtCurrentNormal.Name = "txtCurrentNormal";
-            this.txtCurrentNormal.Size = new System.Drawing.Size(90, 15);
+            this.txtCurrentNormal.Size = new System.Drawing.Size(75, 15);
             this.txtCurrentNormal.TabIndex = 18;
             this.txtCurrentNormal.Text = "0";
             // 
@@ -225,15 +225,15 @@ namespace Lorletor.LoopCalculator
             // 
             this.lblCurrentAlarm.Location = new System.Drawing.Point(6, 153);
             this.lblCurrentAlarm.Name = "lblCurrentAlarm";
-            this.lblCurrentAlarm.Size = new System.Drawing.Size(150, 15);
+            this.lblCurrentAlarm.Size = new System.Drawing.Size(165, 15);
             this.lblCurrentAlarm.TabIndex = 19;
             this.lblCurrentAlarm.Text = "Current, alarm (A):";
             // 
             // txtCurrentAlarm
             // 
-            this.txtCurrentAlarm.Location = new System.Drawing.Point(160, 153);
+            this.txtCurrentAlarm.Location = new System.Drawing.Point(175, 153);
             this.txtCurrentAlarm.Name = "txtCurrentAlarm";
-            this.txtCurrentAlarm.Size = new System.Drawing.Size(90, 15);
+            this.txtCurrentAlarm.Size = new System.Drawing.Size(75, 15);
             this.txtCurrentAlarm.TabIndex = 20;
             this.txtCurrentAlarm.Text = "0";
             // 
