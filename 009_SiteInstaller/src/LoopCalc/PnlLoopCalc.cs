@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Lorletor.LoopCalculator;
 using Lorletor.Utils;
 using Lorletor.Panels.UK;
-using Lorletor.DeviceI;
+using static Lorletor.DeviceI;
 using Lorletor.LoopDevices;
 using Lorletor.Panel.ConfigTransfer.UK;
 using Site_Installer.Properties;
