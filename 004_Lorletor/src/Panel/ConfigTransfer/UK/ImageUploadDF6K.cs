@@ -89,7 +89,7 @@ namespace Lorletor.Panel.ConfigTransfer.UK
                 for (int i = 0; i < dataIdx; i++)
                     checkSum += data[i];
                 port.Open();
-                data[++dataIdx] = checkSum;
+                data[dataIdx++] = checkSum;
                 port.Write(data, 0, dataIdx);
             }
         }
