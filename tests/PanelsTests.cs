@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Xml;
 using Lorletor.Panel.ConfigTransfer.UK;
 using Lorletor.Panel.UK.Firmware;
@@ -214,13 +213,11 @@ namespace Tests
             var s = new MotorolaSFile(0xF00000, 0x100000);
             s.ReadStream(new MemoryStream(System.Text.Encoding.ASCII.GetBytes(SFile)));
             // The rows S32SerialTransmit sends: GetNextRow(ref row, 64, 4) until it returns false.
-            Type iteratorType = typeof(MotorolaSFile).Assembly.GetType("Lorletor.Panel.UK.Firmware.MotorolaRowIterator32");
-            object iterator = Activator.CreateInstance(iteratorType, s);
-            MethodInfo next = iteratorType.GetMethod("GetNextRow");
+            var iterator = new MotorolaRowIterator32(s);
             var rows = new List<string>();
-            var args = new object[] { null, 64u, 4 };
-            while ((bool)next.Invoke(iterator, args))
-                rows.Add(BitConverter.ToString((byte[])args[0]));
+            byte[] row = null;
+            while (iterator.GetNextRow(ref row, 64, 4))
+                rows.Add(BitConverter.ToString(row));
 
             Assert.Equal(new[] {
                 // Blank runs shorter than 4 bytes stay in the row.
