@@ -1,5 +1,9 @@
 using System;
 using System.Data;
+using System.Data.Common;
+using System.Data.SqlServerCe;
+using System.Reflection;
+using System.Resources;
 
 namespace Lorletor.Utils
 {
@@ -48,15 +52,121 @@ namespace Lorletor.Utils
             }
         }
 
-        // Signatures only, so that 004 compiles; the schema work comes with the database issue.
-        public static void ApplySchemaChanges(IDbConnection db, bool allowSchemaUpdates, bool allowFutureReading, string appVersion, int maxVersion, System.Resources.ResourceManager rm)
+        /// <summary>
+        /// Brings the database up to the last schema step the resources hold (schema_0, schema_1,
+        /// ... up to maxVersion), applying each missing step in order. A database newer than that
+        /// is refused unless allowFutureReading; missing steps are refused unless
+        /// allowSchemaUpdates.
+        /// </summary>
+        public static void ApplySchemaChanges(IDbConnection db, bool allowSchemaUpdates, bool allowFutureReading, string appVersion, int maxVersion, ResourceManager rm)
         {
-            throw new NotImplementedException();
+            string name = rm.GetString("SchemaName");
+            int current = currentSchemaVersion(db, name);
+            int latest = -1;
+            while (latest < maxVersion && rm.GetString("schema_" + (latest + 1)) != null)
+            {
+                latest++;
+            }
+
+            if (current > latest && !allowFutureReading)
+            {
+                throw new InvalidOperationException(string.Format(
+                    "The database holds version {0} of the schema \"{1}\", newer than version {2} of this program.", current, name, latest));
+            }
+
+            for (int v = current + 1; v <= latest; v++)
+            {
+                ApplySchemaChange(db, v, allowSchemaUpdates, appVersion, rm);
+            }
         }
 
-        public static void ApplySchemaChange(IDbConnection db, int version, bool allowSchemaUpdates, string appVersion, System.Resources.ResourceManager rm)
+        /// <summary>
+        /// Runs the script schema_{version} (statements separated by ';') in one transaction and
+        /// records the step under the schema's name.
+        /// </summary>
+        public static void ApplySchemaChange(IDbConnection db, int version, bool allowSchemaUpdates, string appVersion, ResourceManager rm)
         {
-            throw new NotImplementedException();
+            string name = rm.GetString("SchemaName");
+            if (!allowSchemaUpdates)
+            {
+                throw new InvalidOperationException(string.Format(
+                    "The database needs version {0} of the schema \"{1}\", but updates are not allowed.", version, name));
+            }
+
+            string script = rm.GetString("schema_" + version);
+            if (script == null)
+            {
+                throw new ArgumentOutOfRangeException("version", version, "No such schema step.");
+            }
+
+            // Makes the table of steps when the database has none yet.
+            currentSchemaVersion(db, name);
+            IDbTransaction tx = db.BeginTransaction();
+            try
+            {
+                foreach (string sql in script.Split(';'))
+                {
+                    if (sql.Trim().Length > 0)
+                    {
+                        using (IDbCommand cmd = CreateCommand(sql, db, tx))
+                        {
+                            cmd.ExecuteNonQuery();
+                        }
+                    }
+                }
+
+                using (IDbCommand cmd = CreateCommand("INSERT INTO tblSchemaVersions(SchemaName, Version, AppVersion) VALUES(?, ?, ?)", db, tx))
+                {
+                    cmd.AddParameter("name", name);
+                    cmd.AddParameter("version", version);
+                    cmd.AddParameter("appversion", appVersion ?? Assembly.GetExecutingAssembly().GetName().Version.ToString());
+                    cmd.ExecuteNonQuery();
+                }
+
+                tx.Commit();
+            }
+            catch
+            {
+                tx.Rollback();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// The last step recorded for the schema, or -1 for none; the table of steps is made the
+        /// first time.
+        /// </summary>
+        private static int currentSchemaVersion(IDbConnection db, string name)
+        {
+            try
+            {
+                using (IDbCommand cmd = CreateCommand("SELECT MAX(Version) FROM tblSchemaVersions WHERE SchemaName = ?", db))
+                {
+                    cmd.AddParameter("name", name);
+                    object v = cmd.ExecuteScalar();
+                    return (v == null || v == DBNull.Value) ? -1 : Convert.ToInt32(v);
+                }
+            }
+            catch (DbException)
+            {
+                using (IDbCommand cmd = CreateCommand(
+                    "CREATE TABLE tblSchemaVersions(SchemaName NVARCHAR(100) NOT NULL, Version INT NOT NULL, AppVersion NVARCHAR(50) NULL, PRIMARY KEY (SchemaName, Version))", db))
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Rebuilds the closed database file to reclaim its free space.
+        /// </summary>
+        public static void Compact(string connectionString)
+        {
+            using (SqlCeEngine engine = new SqlCeEngine(connectionString))
+            {
+                engine.Compact(null);
+            }
         }
     }
 }

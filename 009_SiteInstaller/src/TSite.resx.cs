@@ -427,7 +427,7 @@ namespace Site_Installer
         {
             // The connection is set first because the fixes and checks below all use TSite.DB.
             connection = db;
-            filename = new OleDbConnectionStringBuilder(db.ConnectionString).DataSource;
+            filename = new System.Data.SqlClient.SqlConnectionStringBuilder(db.ConnectionString).DataSource;
             DoPostLoadDBFixes();
             // The checks run after the fixes so that they see the corrected device data.
             SanityCheckAll(form);

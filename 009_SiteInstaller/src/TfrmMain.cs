@@ -75,7 +75,7 @@ namespace Site_Installer
             if (Settings.Default.MRU == null)
                 Settings.Default.MRU = new System.Collections.Specialized.StringCollection();
 
-            System.Data.OleDb.OleDbConnectionStringBuilder myOLE = new System.Data.OleDb.OleDbConnectionStringBuilder(db.ConnectionString);
+            System.Data.SqlClient.SqlConnectionStringBuilder myOLE = new System.Data.SqlClient.SqlConnectionStringBuilder(db.ConnectionString);
             string sDataSource = myOLE.DataSource;
 
             // Removing the path and then inserting it at the front keeps each path once, with the

@@ -1,6 +1,8 @@
 // Stand-in for System.Data.SqlServerCe (SQL Server Compact has no Linux build). Only the members the
 // program calls; the .sdf file is an SQLite file, opened through Mono.Data.Sqlite. Commands turn the
-// SQL CE forms that SQLite rejects into SQLite ones (SqlCeDialect) before they run.
+// SQL CE forms that SQLite rejects into SQLite ones (SqlCeDialect) before they run. Dates are stored
+// as ticks, so that a number stored in a DATETIME column reads back as a date, as in SQL CE; and
+// references are enforced, with their ON DELETE CASCADE, as in SQL CE.
 using System;
 using System.Data;
 using System.Data.Common;
@@ -81,7 +83,7 @@ namespace System.Data.SqlServerCe
             set
             {
                 mConnectionString = value;
-                mDb.ConnectionString = "Data Source=" + DataSourceOf(value);
+                mDb.ConnectionString = "Data Source=" + DataSourceOf(value) + ";DateTimeFormat=Ticks";
             }
         }
 
@@ -103,6 +105,11 @@ namespace System.Data.SqlServerCe
                     throw new SqlCeInvalidDatabaseFormatException("The file is not a database of this format: " + path, null);
             }
             mDb.Open();
+            using (var cmd = mDb.CreateCommand())
+            {
+                cmd.CommandText = "PRAGMA foreign_keys = ON";
+                cmd.ExecuteNonQuery();
+            }
         }
 
         public override void Close() { mDb.Close(); }

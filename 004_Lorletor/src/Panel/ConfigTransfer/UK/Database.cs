@@ -98,9 +98,9 @@ namespace Lorletor.Panel.ConfigTransfer.UK
       return db;
     }
     
-    private static OleDbConnectionStringBuilder connStr( string path )
+    private static System.Data.SqlClient.SqlConnectionStringBuilder connStr( string path )
     {
-      OleDbConnectionStringBuilder ret = new OleDbConnectionStringBuilder();
+      System.Data.SqlClient.SqlConnectionStringBuilder ret = new System.Data.SqlClient.SqlConnectionStringBuilder();
       ret.DataSource = path;
       return ret;
     }
