@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Lorletor.Utils.UIHelper;
 using Lorletor.Utils;
 using Lorletor.Panel.ConfigTransfer.UK;
 

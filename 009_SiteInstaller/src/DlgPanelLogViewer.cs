@@ -7,7 +7,7 @@ using System.Xml.XPath;
 
 using Lorletor;
 using Lorletor.Utils;
-using Lorletor.Utils.SerialOld;
+using static Lorletor.Utils.SerialOld;
 
 using HtmlAgilityPack;
 
@@ -159,7 +159,7 @@ namespace Site_Installer
             this.mLoading = true;
             try
             {
-                HtmlDocument doc = new HtmlDocument();
+                HtmlAgilityPack.HtmlDocument doc = new HtmlAgilityPack.HtmlDocument();
                 doc.Load(path, encoding);
                 XPathNavigator xp = doc.CreateNavigator();
                 int numCols = 0;

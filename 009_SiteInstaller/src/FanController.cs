@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Lorletor.Utils;
-using Lorletor.Utils.GUI;
 
 namespace Site_Installer
 {

@@ -12,7 +12,6 @@ using Lorletor.Utils;
 using Lorletor.Panels.UK;
 using Lorletor.LoopDevices;
 using System.IO;
-using Lorletor.Reports.UK;
 
 namespace Site_Installer
 {

@@ -9,6 +9,7 @@ using Site_Installer.Properties;
 using Lorletor.Panel.ConfigTransfer.UK;
 using Lorletor.Reports;
 using Lorletor.Utils;
+using Database = Lorletor.Utils.Database;
 
 namespace Site_Installer
 {
@@ -98,7 +99,7 @@ namespace Site_Installer
                                     case DialogResult.No: p.panel.PanelData.Clear(); break;
                                 }
                                 break;
-                            case PanelConfig.Panel.SendPanelDataMode.Never:
+                            case PanelConfig.Panel.SendPanelDataMode.AlwaysNever:
                                 p.panel.PanelData.Clear();
                                 break;
                         }

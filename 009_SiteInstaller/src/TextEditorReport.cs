@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using Lorletor.Reports;
-using Lorletor.Reports.ReportDataTemplate;
+using static Lorletor.Reports.ReportDataTemplate;
 
 namespace Site_Installer
 {

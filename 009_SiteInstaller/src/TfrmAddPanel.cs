@@ -1,4 +1,5 @@
 using Lorletor.Utils;
+using Utils = Lorletor.Utils;
 using Site_Installer.Properties;
 using System;
 using System.Collections.Generic;

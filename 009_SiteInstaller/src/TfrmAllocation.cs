@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.IO;
 using Lorletor;
 using Lorletor.Utils;
+using Database = Lorletor.Utils.Database;
 using Lorletor.Panel.ConfigTransfer.UK;
 
 namespace Site_Installer

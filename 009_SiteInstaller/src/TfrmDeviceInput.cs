@@ -1,6 +1,5 @@
 namespace Site_Installer
 {
-    using Lorletor.LoopCalculator.UK;
     using Lorletor.Panel.ConfigTransfer.UK;
     using Lorletor.Utils;
     using System;

@@ -6,7 +6,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 using Lorletor.Utils;
-using Lorletor.Panel.ConfigTransfer.UK.PanelConfig;
+using PanelConfig = Lorletor.Panel.ConfigTransfer.UK.PanelConfig;
 
 namespace Site_Installer
 {

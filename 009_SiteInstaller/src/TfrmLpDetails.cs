@@ -231,7 +231,7 @@ namespace Site_Installer
             rdr["loopnumber"]);
       }
       Dictionary<byte, LoopAddress> addrs = new Dictionary<byte, LoopAddress>();
-      string diffzn = Site_Installer.Properties.Resources.DifferentZone;
+      Bitmap diffzn = Site_Installer.Properties.Resources.DifferentZone;
 
       byte maxaddr = 0;
       #region Add devices to loop

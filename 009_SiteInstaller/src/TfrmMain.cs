@@ -4,7 +4,8 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.IO;
 using Lorletor.Panel.ConfigTransfer.UK;
-using TLicenseForm;
+using Database = Lorletor.Panel.ConfigTransfer.UK.Database;
+using static Site_Installer.TLicenseForm;
 using System.Reflection;
 using Lorletor.Utils;
 using Site_Installer.Properties;
@@ -317,7 +318,7 @@ namespace Site_Installer
                 // licence is revoked and the form closes without asking for confirmation.
                 if (!TLicenseSecurity.ValidProductLicenseKey(TLicenseSecurity.LicenseKey, 1, version))
                 {
-                    using (TLicenseForm.TLicenseForm lform = new TLicenseForm.TLicenseForm())
+                    using (TLicenseForm lform = new TLicenseForm())
                     {
                         lform.ShowDialog(this);
                     }

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Lorletor.Panel.ConfigTransfer.UK.PanelConfig;
+using static Lorletor.Panel.ConfigTransfer.UK.PanelConfig;
 using Lorletor.Utils;
 
 namespace Site_Installer

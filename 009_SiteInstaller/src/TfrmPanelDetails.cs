@@ -12,6 +12,7 @@ using Panel = Lorletor.Panel.ConfigTransfer.UK.PanelConfig.Panel;
 using System.Linq;
 using Lorletor.Panel.ConfigTransfer.UK;
 using Lorletor.Utils;
+using Database = Lorletor.Utils.Database;
 using Lorletor.Panels.UK;
 using Lorletor;
 

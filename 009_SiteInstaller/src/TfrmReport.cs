@@ -7,13 +7,13 @@ using System.IO;
 using System.Windows.Forms;
 
 using Lorletor.Reports;
-using Lorletor.Reports.ReportDataTemplate;
+using static Lorletor.Reports.ReportDataTemplate;
 
 using Lorletor.Utils;
 using Site_Installer.LoopCalc;
 using Site_Installer.Properties;
 using Lorletor.LoopCalculator;
-using Lorletor.LoopCalculator.CalcResultXML;
+using static Lorletor.LoopCalculator.CalcResultXML;
 
 namespace Site_Installer
 {

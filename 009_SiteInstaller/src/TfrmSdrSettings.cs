@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using System.Management;
 using Lorletor;
 using Lorletor.Utils;
 using Site_Installer;

@@ -5,10 +5,10 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Lorletor.LoopCalculator;
-using Lorletor.LoopCalculator.UK;
 using Lorletor.Utils;
+using Database = Lorletor.Utils.Database;
 using Lorletor.Panels.UK;
-using Lorletor.DeviceI;
+using static Lorletor.DeviceI;
 using Lorletor.LoopDevices;
 using Lorletor.Panel.ConfigTransfer.UK;
 using Site_Installer.Properties;
@@ -374,7 +374,7 @@ namespace Site_Installer.LoopCalc
 		/// Reloads everything from the database. mSaveChanges stays false until the read finishes,
 		/// so loading values into controls saves nothing.
 		/// </summary>
-		public void BecomeActive(int? targetLoop)
+		public void BecomeActive(int? targetLoop = null)
 		{
 			if(!mForSanityCheck)
 				LastShownLoopCalc = this;
@@ -1640,7 +1640,7 @@ namespace Site_Installer.LoopCalc
 				if (sensitivity == 0)
 					prod.SelectVolume(XMLLoopDeviceProduct.VOLUME.LOW);
 				else if (sensitivity == 1)
-					prod.SelectVolume(XMLLoopDeviceProduct.VOLUME.MEDIUM);
+					prod.SelectVolume(XMLLoopDeviceProduct.VOLUME.MED);
 				else if (sensitivity == 2)
 					prod.SelectVolume(XMLLoopDeviceProduct.VOLUME.HIGH);
 			}

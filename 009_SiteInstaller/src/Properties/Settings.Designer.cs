@@ -306,5 +306,172 @@ namespace Site_Installer.Properties {
                 return ((global::System.DateTime)(this["ProfileMinDate5"]));
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string Language {
+            get {
+                return ((string)(this["Language"]));
+            }
+            set {
+                this["Language"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public global::System.Collections.Specialized.StringCollection MRU {
+            get {
+                return ((global::System.Collections.Specialized.StringCollection)(this["MRU"]));
+            }
+            set {
+                this["MRU"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string SerialPort {
+            get {
+                return ((string)(this["SerialPort"]));
+            }
+            set {
+                this["SerialPort"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool SerialLog {
+            get {
+                return ((bool)(this["SerialLog"]));
+            }
+            set {
+                this["SerialLog"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0.96")]
+        public double PopupOpacity {
+            get {
+                return ((double)(this["PopupOpacity"]));
+            }
+            set {
+                this["PopupOpacity"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("LightSkyBlue")]
+        public global::System.Drawing.Color BackgroundColour {
+            get {
+                return ((global::System.Drawing.Color)(this["BackgroundColour"]));
+            }
+            set {
+                this["BackgroundColour"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Flat")]
+        public global::System.Windows.Forms.FlatStyle ButtonFlatStyle {
+            get {
+                return ((global::System.Windows.Forms.FlatStyle)(this["ButtonFlatStyle"]));
+            }
+            set {
+                this["ButtonFlatStyle"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool AllowEasyZoneMove {
+            get {
+                return ((bool)(this["AllowEasyZoneMove"]));
+            }
+            set {
+                this["AllowEasyZoneMove"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("5")]
+        public decimal DeviceDetailsPopupDelay {
+            get {
+                return ((decimal)(this["DeviceDetailsPopupDelay"]));
+            }
+            set {
+                this["DeviceDetailsPopupDelay"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool LogoClearBG {
+            get {
+                return ((bool)(this["LogoClearBG"]));
+            }
+            set {
+                this["LogoClearBG"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool LogoInvert {
+            get {
+                return ((bool)(this["LogoInvert"]));
+            }
+            set {
+                this["LogoInvert"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string LogoLastUsedPath {
+            get {
+                return ((string)(this["LogoLastUsedPath"]));
+            }
+            set {
+                this["LogoLastUsedPath"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("1")]
+        public decimal LoopScale {
+            get {
+                return ((decimal)(this["LoopScale"]));
+            }
+            set {
+                this["LoopScale"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("25")]
+        public int MaxTextLength {
+            get {
+                return ((int)(this["MaxTextLength"]));
+            }
+            set {
+                this["MaxTextLength"] = value;
+            }
+        }
     }
 }

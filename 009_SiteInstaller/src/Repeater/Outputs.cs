@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Lorletor.LoopBase;
 using Lorletor.Reports;
 using Lorletor.Utils;
-using Site_Installer.Panel;
 using Site_Installer.Properties;
 
 namespace Site_Installer.Repeater
@@ -922,7 +921,7 @@ namespace Site_Installer.Repeater
 			{
 				using (IDbCommand dbCommand = Database.CreateCommand("UPDATE tblRepeaterOutputs SET Logic = ? WHERE Channel = ? AND RepeaterID = ?", TSite.DB))
 				{
-					Database.AddParameter(dbCommand, "type", orMode ? RepeaterType.MimicRR.LOGIC.OR : RepeaterType.MimicRR.LOGIC.AND);
+					Database.AddParameter(dbCommand, "type", orMode ? RepeaterType.MimicRR.LOGIC.Or : RepeaterType.MimicRR.LOGIC.And);
 					Database.AddParameter(dbCommand, "chn", this.SelectedOutput);
 					Database.AddParameter(dbCommand, "rid", this.RepeaterID);
 					dbCommand.ExecuteNonQuery();
