@@ -490,9 +490,9 @@ namespace Site_Installer
 					this.lblSysID.Visible = rfPanel;
 					this.tbxSysID.Visible = rfPanel;
 
-					this.butSetLogo.Visible = (Convert.ToInt32(dr["PanelTypeID"]) != (int)Panel.PanelType.AL128FC);
-					// Collapses the logo button's column when the button is hidden for AL128FC
-					// panels.
+					this.butSetLogo.Visible = (this.panel != null && this.panel.SupportLogo);
+					// Collapses the logo button's column when the button is hidden for panels
+					// that take no logo.
 					this.tlpPDetails.ColumnStyles[2].Width = (butSetLogo.Visible ? 25f : 0f);
 				}
 			}
