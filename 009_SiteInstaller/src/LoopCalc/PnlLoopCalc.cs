@@ -1449,6 +1449,7 @@ namespace Site_Installer.LoopCalc
 								calcDevice.Count = 1;
 								calcDevice.IsSounder = device is Lorletor.Device.SounderType;
 								calcDevice.IsIO = device is Lorletor.Device.IOType;
+								calcDevice.IsZMU = device is Lorletor.Device.ZMUType;
 								calcDevice.UpdateData(0, prod);
 								calcDevice.TypeDesc = device.DeviceTypeName;
 								calcDevice.ProductDesc = prod.ID + ": " + prod.Name;
