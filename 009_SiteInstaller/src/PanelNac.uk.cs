@@ -12,10 +12,10 @@ namespace Site_Installer
     public class PanelUlNac : UserControl
     {
         /// <summary>
-        /// Cadence of a NAC, stored in tblPanelNAC.Cadence (a TINYINT, hence byte) and sent to the
-        /// panel as one byte per NAC.
+        /// Cadence of a NAC, stored in tblPanelNAC.Cadence (an INT, so the enum stays int, as the
+        /// column is unboxed straight into it) and sent to the panel as one byte per NAC.
         /// </summary>
-        public enum CadenceTypes : byte
+        public enum CadenceTypes
         {
             /// <summary>The cadence new NACs get: 0x5B packs 1, 3, 3.</summary>
             Default = 0x5B
