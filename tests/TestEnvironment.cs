@@ -19,7 +19,7 @@ namespace Tests
         [ModuleInitializer]
         internal static void Init()
         {
-            var assemblies = new List<Assembly> { typeof(Lorletor.Device).Assembly };
+            var assemblies = new List<Assembly> { typeof(Lorletor.Device).Assembly, typeof(Site_Installer.TfrmReport).Assembly };
             typeof(Lorletor.Utils.Reflection).GetField("assemblyCacheMyDir", BindingFlags.NonPublic | BindingFlags.Static)
                 .SetValue(null, assemblies);
         }
