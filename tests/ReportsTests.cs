@@ -7,6 +7,7 @@ using Form = System.Windows.Forms.Form;
 using Lorletor.LoopCalculator;
 using Lorletor.Panels.UK;
 using Lorletor.Reports;
+using Site_Installer;
 using Xunit;
 using SiteDatabase = Lorletor.Panel.ConfigTransfer.UK.Database;
 using Utils = Lorletor.Utils;
@@ -61,6 +62,8 @@ namespace Tests
             Exec(db, "INSERT INTO tblZone(LoopID, Name, Number) VALUES(1, ?, 2)", "Stairs");
             Exec(db, "INSERT INTO tblZonedDevice(ZoneID, DeviceID, DeviceText, Address) VALUES(1, 2, ?, 1)", "Hall detector");
             Exec(db, "INSERT INTO tblZonedDevice(ZoneID, DeviceID, DeviceText, Address) VALUES(2, 2, ?, 2)", "Stairs detector");
+            // The program's open site, as TSite.Load leaves it.
+            typeof(TfrmReport).Assembly.GetType("Site_Installer.TSite").GetField("connection", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, db);
             return db;
         }
 
@@ -131,8 +134,16 @@ namespace Tests
             }
         }
 
+        /// <summary>The report dialog as the main menu or a panel's log export opens it, shown on the open site.</summary>
+        private static TfrmReport ShowReportDialog(TfrmReport frm)
+        {
+            frm.Show();
+            System.Windows.Forms.Application.DoEvents();
+            return frm;
+        }
+
         [Fact]
-        public void DebugLogReportShowsTheChosenLog()
+        public void DebugLogExportBuildsTheChosenLog()
         {
             using (IDbConnection db = NewSite())
             {
@@ -140,11 +151,77 @@ namespace Tests
                 Exec(db, "INSERT INTO tblDebugLogEntry(stamp, logid, message) VALUES(GETDATE(), 1, ?)", "First log");
                 Exec(db, "INSERT INTO tblDebugLog(panelid) VALUES(1)");
                 Exec(db, "INSERT INTO tblDebugLogEntry(stamp, logid, message) VALUES(GETDATE(), 2, ?)", "Second log");
-                ReportConfiguration r = ReportConfiguration.AvailableReports().Find(c => c.Tags != null && c.Tags.Contains("debuglog"));
+                TfrmReport frm = new TfrmReport("debuglog");
+                frm.FixedVariables["logid"] = 2L;
+                using (ShowReportDialog(frm))
+                {
+                    System.Windows.Forms.ComboBox reports = (System.Windows.Forms.ComboBox)frm.Controls.Find("cbxRepStyle", true)[0];
+                    ReportConfiguration r = (ReportConfiguration)Assert.Single(reports.Items);
+                    string file = Path.Combine(mDir, "log.html");
+                    r.Build(db, file, frm, db);
 
-                string html = Build(r.Name, db, new Binder { ["logid"] = 2L });
-                Assert.Contains("Second log", html);
-                Assert.DoesNotContain("First log", html);
+                    string html = File.ReadAllText(file);
+                    Assert.Contains("<td>Second log</td>", html);
+                    Assert.DoesNotContain("First log", html);
+                }
+            }
+        }
+
+        [Fact]
+        public void ReportDialogOffersNoLoopCalculationBeforeOneIsShown()
+        {
+            using (IDbConnection db = NewSite())
+            using (TfrmReport frm = ShowReportDialog(new TfrmReport()))
+            {
+                System.Windows.Forms.ComboBox reports = (System.Windows.Forms.ComboBox)frm.Controls.Find("cbxRepStyle", true)[0];
+                List<string> names = new List<string>();
+                foreach (ReportConfiguration r in reports.Items) names.Add(r.Name);
+                Assert.Contains("ByZone", names);
+                Assert.DoesNotContain("LoopCalculated", names);
+                Assert.DoesNotContain("TextEditor", names);
+            }
+        }
+
+        [Fact]
+        public void ZoneGroupReportListsEachPanelsGroups()
+        {
+            using (IDbConnection db = NewSite())
+            {
+                Exec(db, "INSERT INTO tblZoneGroups(PanelID, Number) VALUES(1, 4)");
+                Exec(db, "INSERT INTO tblZoneGroupZones(ZoneGroupID, PanelAddress, ZoneNumber) VALUES(1, 3, 2)");
+                Exec(db, "INSERT INTO tblZoneGroupZones(ZoneGroupID, PanelAddress, ZoneNumber) VALUES(1, 0, 7)");
+
+                string html = Build("ZoneGroups", db, new Binder());
+                Assert.Contains("<td>Panel 3</td>", html);
+                Assert.Contains("<td>Zone 102 (Stairs)</td>", html);
+                Assert.Contains("<td>Zone 7</td>", html);
+            }
+        }
+
+        [Fact]
+        public void ZoneGroupReportWithoutAnOpenSiteAddsNothing()
+        {
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.AppendChild(doc.CreateElement("Report"));
+            new ZoneGroupReport().AddData(doc.DocumentElement, "panel", null);
+            Assert.False(doc.DocumentElement.HasChildNodes);
+        }
+
+        [Fact]
+        public void TextListingReportListsTheTextManagersRows()
+        {
+            using (IDbConnection db = NewSite())
+            using (TfrmTextMgr frm = TfrmTextMgr.BySite(1))
+            {
+                ReportConfiguration r = ReportConfiguration.AvailableReports().Find(c => c.Name == "TextEditor");
+                TextEditorReport report = new TextEditorReport();
+                report.SetData(frm);
+                string file = Path.Combine(mDir, "text.html");
+                report.GenerateReport(frm, r, file);
+
+                string html = File.ReadAllText(file);
+                Assert.Contains("<td>Hall detector</td>", html);
+                Assert.Contains("<td>Stairs</td>", html);
             }
         }
     }
