@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Reflection;
+using ComboBox = System.Windows.Forms.ComboBox;
 using Form = System.Windows.Forms.Form;
 using Lorletor.LoopCalculator;
 using Lorletor.Panels.UK;
@@ -31,16 +32,6 @@ namespace Tests
             Directory.Delete(mDir, true);
         }
 
-        /// <summary>The report dialog's part: parameter values by name, the fixed ones from the template.</summary>
-        private class Binder : Dictionary<string, object>, ReportDataTemplate.BindSource
-        {
-            public List<string> AllKeys { get { return new List<string>(Keys); } }
-            public void AddParam(ReportDataTemplate.Parameter p)
-            {
-                if (p is ReportDataTemplate.Fixed) this[p.name] = ((ReportDataTemplate.Fixed)p).value;
-            }
-        }
-
         private static void Exec(IDbConnection db, string sql, params object[] values)
         {
             using (IDbCommand cmd = Utils.Database.CreateCommand(sql, db))
@@ -67,13 +58,23 @@ namespace Tests
             return db;
         }
 
-        /// <summary>Builds a report as the report dialog does: its parameters, then the file from the open site.</summary>
-        private string Build(string name, IDbConnection db, Binder binder)
+        /// <summary>The report dialog as the main menu or a panel's log export opens it on the open site, the report chosen.</summary>
+        private static TfrmReport Dialog(TfrmReport frm, string name)
         {
-            ReportConfiguration r = ReportConfiguration.AvailableReports().Find(c => c.Name == name);
-            foreach (ReportDataTemplate.Parameter p in r.GetDataTemplate().Parameters) binder.AddParam(p);
-            string file = Path.Combine(mDir, name + "." + r.Extension);
-            r.Build(db, file, binder, db);
+            frm.Show();
+            System.Windows.Forms.Application.DoEvents();
+            ComboBox reports = (ComboBox)frm.Controls.Find("cbxRepStyle", true)[0];
+            foreach (ReportConfiguration r in reports.Items)
+                if (r.Name == name) reports.SelectedItem = r;
+            return frm;
+        }
+
+        /// <summary>What the dialog's Report button builds, into a file of the test's.</summary>
+        private string Build(TfrmReport frm, IDbConnection db)
+        {
+            ReportConfiguration r = (ReportConfiguration)((ComboBox)frm.Controls.Find("cbxRepStyle", true)[0]).SelectedItem;
+            string file = Path.Combine(mDir, r.Name + "." + r.Extension);
+            r.Build(db, file, frm, db);
             return File.ReadAllText(file);
         }
 
@@ -87,8 +88,9 @@ namespace Tests
         public void DeviceListingsListTheSitesDevices(string name)
         {
             using (IDbConnection db = NewSite())
+            using (TfrmReport frm = Dialog(new TfrmReport(), name))
             {
-                string html = Build(name, db, new Binder());
+                string html = Build(frm, db);
                 Assert.Contains("Mill Lane", html);
                 Assert.Contains("<td>Hall detector</td>", html);
                 Assert.Contains("<td>Ionisation detector</td>", html);
@@ -127,19 +129,13 @@ namespace Tests
         public void ZoneListingShowsTheChosenZoneOnly()
         {
             using (IDbConnection db = NewSite())
+            using (TfrmReport frm = Dialog(new TfrmReport(), "ByZone"))
             {
-                string html = Build("ByZone", db, new Binder { ["zone"] = 102L });
+                ((ComboBox)frm.Controls.Find("zone", true)[0]).SelectedValue = 102L;
+                string html = Build(frm, db);
                 Assert.Contains("Stairs detector", html);
                 Assert.DoesNotContain("Hall detector", html);
             }
-        }
-
-        /// <summary>The report dialog as the main menu or a panel's log export opens it, shown on the open site.</summary>
-        private static TfrmReport ShowReportDialog(TfrmReport frm)
-        {
-            frm.Show();
-            System.Windows.Forms.Application.DoEvents();
-            return frm;
         }
 
         [Fact]
@@ -153,14 +149,10 @@ namespace Tests
                 Exec(db, "INSERT INTO tblDebugLogEntry(stamp, logid, message) VALUES(GETDATE(), 2, ?)", "Second log");
                 TfrmReport frm = new TfrmReport("debuglog");
                 frm.FixedVariables["logid"] = 2L;
-                using (ShowReportDialog(frm))
+                using (Dialog(frm, null))
                 {
-                    System.Windows.Forms.ComboBox reports = (System.Windows.Forms.ComboBox)frm.Controls.Find("cbxRepStyle", true)[0];
-                    ReportConfiguration r = (ReportConfiguration)Assert.Single(reports.Items);
-                    string file = Path.Combine(mDir, "log.html");
-                    r.Build(db, file, frm, db);
-
-                    string html = File.ReadAllText(file);
+                    Assert.Single(((ComboBox)frm.Controls.Find("cbxRepStyle", true)[0]).Items);
+                    string html = Build(frm, db);
                     Assert.Contains("<td>Second log</td>", html);
                     Assert.DoesNotContain("First log", html);
                 }
@@ -171,11 +163,10 @@ namespace Tests
         public void ReportDialogOffersNoLoopCalculationBeforeOneIsShown()
         {
             using (IDbConnection db = NewSite())
-            using (TfrmReport frm = ShowReportDialog(new TfrmReport()))
+            using (TfrmReport frm = Dialog(new TfrmReport(), null))
             {
-                System.Windows.Forms.ComboBox reports = (System.Windows.Forms.ComboBox)frm.Controls.Find("cbxRepStyle", true)[0];
                 List<string> names = new List<string>();
-                foreach (ReportConfiguration r in reports.Items) names.Add(r.Name);
+                foreach (ReportConfiguration r in ((ComboBox)frm.Controls.Find("cbxRepStyle", true)[0]).Items) names.Add(r.Name);
                 Assert.Contains("ByZone", names);
                 Assert.DoesNotContain("LoopCalculated", names);
                 Assert.DoesNotContain("TextEditor", names);
@@ -186,12 +177,13 @@ namespace Tests
         public void ZoneGroupReportListsEachPanelsGroups()
         {
             using (IDbConnection db = NewSite())
+            using (TfrmReport frm = Dialog(new TfrmReport(), "ZoneGroups"))
             {
                 Exec(db, "INSERT INTO tblZoneGroups(PanelID, Number) VALUES(1, 4)");
                 Exec(db, "INSERT INTO tblZoneGroupZones(ZoneGroupID, PanelAddress, ZoneNumber) VALUES(1, 3, 2)");
                 Exec(db, "INSERT INTO tblZoneGroupZones(ZoneGroupID, PanelAddress, ZoneNumber) VALUES(1, 0, 7)");
 
-                string html = Build("ZoneGroups", db, new Binder());
+                string html = Build(frm, db);
                 Assert.Contains("<td>Panel 3</td>", html);
                 Assert.Contains("<td>Zone 102 (Stairs)</td>", html);
                 Assert.Contains("<td>Zone 7</td>", html);
