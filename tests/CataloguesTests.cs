@@ -39,7 +39,7 @@ namespace Tests
 
         static bool ForBrand(PanelBase panel, XMLProduct p)
         {
-            return (panel is ILorletor && p.IsLorletor) || (panel is IValvirix && p.IsValvirix) || (panel is IUltimate && p.IsUltimate);
+            return (panel is ILorletor && p.IsLorletor) || (panel is IValvirix && p.IsValvirix) || (panel is IMenvier && p.IsMenvier) || (panel is IUltimate && p.IsUltimate);
         }
 
         [Fact]

@@ -33,7 +33,8 @@ namespace Lorletor.Utils {
 
 	/// <summary>Brand marker interfaces: a panel implements the one of its maker.</summary>
 	public interface ILorletor { }
-	public interface IValvirix { }
+	/// <summary>Valvirix panels take the Menvier loop and conventional products.</summary>
+	public interface IValvirix : IMenvier { }
 	public interface IUltimate { }
 	public interface IJSB { }
 	public interface IMenvier { }
