@@ -4,7 +4,8 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.IO;
 using Lorletor.Panel.ConfigTransfer.UK;
-using TLicenseForm;
+using Database = Lorletor.Panel.ConfigTransfer.UK.Database;
+using static Site_Installer.TLicenseForm;
 using System.Reflection;
 using Lorletor.Utils;
 using Site_Installer.Properties;
@@ -75,7 +76,7 @@ namespace Site_Installer
             if (Settings.Default.MRU == null)
                 Settings.Default.MRU = new System.Collections.Specialized.StringCollection();
 
-            System.Data.OleDb.OleDbConnectionStringBuilder myOLE = new System.Data.OleDb.OleDbConnectionStringBuilder(db.ConnectionString);
+            System.Data.SqlClient.SqlConnectionStringBuilder myOLE = new System.Data.SqlClient.SqlConnectionStringBuilder(db.ConnectionString);
             string sDataSource = myOLE.DataSource;
 
             // Removing the path and then inserting it at the front keeps each path once, with the
@@ -317,7 +318,7 @@ namespace Site_Installer
                 // licence is revoked and the form closes without asking for confirmation.
                 if (!TLicenseSecurity.ValidProductLicenseKey(TLicenseSecurity.LicenseKey, 1, version))
                 {
-                    using (TLicenseForm.TLicenseForm lform = new TLicenseForm.TLicenseForm())
+                    using (TLicenseForm lform = new TLicenseForm())
                     {
                         lform.ShowDialog(this);
                     }
