@@ -9,6 +9,7 @@ using Site_Installer.Properties;
 using Lorletor.Panel.ConfigTransfer.UK;
 using Lorletor.Reports;
 using Lorletor.Utils;
+using Database = Lorletor.Utils.Database;
 
 namespace Site_Installer
 {
@@ -98,7 +99,7 @@ namespace Site_Installer
                                     case DialogResult.No: p.panel.PanelData.Clear(); break;
                                 }
                                 break;
-                            case PanelConfig.Panel.SendPanelDataMode.Never:
+                            case PanelConfig.Panel.SendPanelDataMode.AlwaysNever:
                                 p.panel.PanelData.Clear();
                                 break;
                         }
@@ -427,7 +428,7 @@ namespace Site_Installer
         {
             // The connection is set first because the fixes and checks below all use TSite.DB.
             connection = db;
-            filename = new OleDbConnectionStringBuilder(db.ConnectionString).DataSource;
+            filename = new System.Data.SqlClient.SqlConnectionStringBuilder(db.ConnectionString).DataSource;
             DoPostLoadDBFixes();
             // The checks run after the fixes so that they see the corrected device data.
             SanityCheckAll(form);

@@ -31,6 +31,11 @@ namespace Lorletor.Panel.ConfigTransfer.UK
       return Convert.ToInt32( createCommand( "SELECT @@IDENTITY", db, tx ).ExecuteScalar() );
     }
 
+    public static IDbCommand createCommand( string sql, IDbConnection db )
+    {
+      return createCommand( sql, db, null );
+    }
+
     public static IDbCommand createCommand( string sql, IDbConnection db, IDbTransaction tx )
     {
       IDbCommand ret = db.CreateCommand();
@@ -93,9 +98,9 @@ namespace Lorletor.Panel.ConfigTransfer.UK
       return db;
     }
     
-    private static OleDbConnectionStringBuilder connStr( string path )
+    private static System.Data.SqlClient.SqlConnectionStringBuilder connStr( string path )
     {
-      OleDbConnectionStringBuilder ret = new OleDbConnectionStringBuilder();
+      System.Data.SqlClient.SqlConnectionStringBuilder ret = new System.Data.SqlClient.SqlConnectionStringBuilder();
       ret.DataSource = path;
       return ret;
     }
