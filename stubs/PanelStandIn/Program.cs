@@ -540,13 +540,15 @@ namespace PanelStandIn
         }
         #endregion
 
-        /// <summary>Logo upload (ImageUploadDF6K): 4 zero bytes (already 1 read), width, height, the pixels and one byte more.</summary>
+        /// <summary>Logo upload (ImageUploadDF6K): 4 zero bytes (1 already read), width, height, the pixels, their byte sum.</summary>
         static void Logo()
         {
             byte[] header = Read(7);
             int width = BitConverter.ToUInt16(header, 3), height = BitConverter.ToUInt16(header, 5);
-            logo = Read(width * height / 8);
-            ReadByte(); // the checksum's place
+            byte[] pixels = Read(width * height / 8);
+            if (ReadByte() != (byte)(Mod8(header) + Mod8(pixels)))
+                throw new Exception("bad logo checksum");
+            logo = pixels;
             logoWidth = width;
             logoHeight = height;
             Log("Logo received", string.Format("{0}x{1}", width, height));

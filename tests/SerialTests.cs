@@ -1,0 +1,40 @@
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using Lorletor.Utils;
+using Xunit;
+
+// The serial jobs against the panel stand-in (stubs/PanelStandIn) on a pseudo-terminal linked as
+// /dev/ttyS90. The test host runs with the serial shim preloaded (Tests.csproj), as the program must.
+public class SerialTests
+{
+    [Fact]
+    public void EventLogDownloadsByXModem()
+    {
+        string dir = Path.GetDirectoryName(typeof(SerialTests).Assembly.Location);
+        ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "PanelStandIn.exe") + "\" 90")
+        {
+            UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
+        };
+        psi.EnvironmentVariables.Remove("LD_PRELOAD");
+        using (Process panel = Process.Start(psi))
+        {
+            try
+            {
+                Assert.Contains("ready", panel.StandardOutput.ReadLine());
+                SerialOld.XModemRecvOld job = new SerialOld.XModemRecvOld("/dev/ttyS90");
+                job.Begin();
+                string log = Encoding.UTF8.GetString(job.Content);
+                Assert.StartsWith("<html>", log);
+                Assert.Contains("<td>Power on</td>", log);
+                Assert.Equal(0, job.Content.Length % 128);
+            }
+            finally
+            {
+                panel.StandardInput.WriteLine("quit");
+                if (!panel.WaitForExit(5000))
+                    panel.Kill();
+            }
+        }
+    }
+}
