@@ -5,14 +5,16 @@ using Lorletor.Utils;
 using Xunit;
 
 // The serial jobs against the panel stand-in (stubs/PanelStandIn) on a pseudo-terminal linked as
-// /dev/ttyS90. The test host runs with the serial shim preloaded (Tests.csproj), as the program must.
+// /dev/ttyS<N>, N from the process id so that test runs side by side keep apart. The test host runs
+// with the serial shim preloaded (Tests.csproj), as the program must.
 public class SerialTests
 {
     [Fact]
     public void EventLogDownloadsByXModem()
     {
         string dir = Path.GetDirectoryName(typeof(SerialTests).Assembly.Location);
-        ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "PanelStandIn.exe") + "\" 90")
+        int n = 100 + Process.GetCurrentProcess().Id % 900;
+        ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "PanelStandIn.exe") + "\" " + n)
         {
             UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
         };
@@ -22,7 +24,7 @@ public class SerialTests
             try
             {
                 Assert.Contains("ready", panel.StandardOutput.ReadLine());
-                SerialOld.XModemRecvOld job = new SerialOld.XModemRecvOld("/dev/ttyS90");
+                SerialOld.XModemRecvOld job = new SerialOld.XModemRecvOld("/dev/ttyS" + n);
                 job.Begin();
                 string log = Encoding.UTF8.GetString(job.Content);
                 Assert.StartsWith("<html>", log);
