@@ -118,7 +118,6 @@ namespace Site_Installer
             settings1.SerialLog = false;
             settings1.SerialPort = "";
             settings1.SettingsKey = global::Site_Installer.Properties.Report.ReportPrefix;
-            this.devConfirm.DataBindings.Add(new System.Windows.Forms.Binding("BackColor", settings1, "BackgroundColour", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             resources.ApplyResources(this.devConfirm, "devConfirm");
             this.devConfirm.Loop = 0;
             this.devConfirm.Name = "devConfirm";
@@ -127,7 +126,6 @@ namespace Site_Installer
             this.devConfirm.TableName = "tblZonedDeviceInputs";
             this.devTarget.Address = 0;
             this.devTarget.BackColor = System.Drawing.Color.LightSkyBlue;
-            this.devTarget.DataBindings.Add(new System.Windows.Forms.Binding("BackColor", settings1, "BackgroundColour", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             resources.ApplyResources(this.devTarget, "devTarget");
             this.devTarget.Loop = 0;
             this.devTarget.Name = "devTarget";
