@@ -27,20 +27,26 @@ namespace Lorletor.Panel.ConfigTransfer.UK
             source = i;
         }
 
+        private Bitmap processed;
+        private bool clearBackground;
+        private bool invertImage;
+
         /// <summary>
         /// Paints every pixel of the background colour (that of the top-left pixel) black.
         /// </summary>
-        public bool ClearBackground { get; set; }
+        public bool ClearBackground { get { return clearBackground; } set { clearBackground = value; processed = null; } }
 
-        public bool InvertImage { get; set; }
+        public bool InvertImage { get { return invertImage; } set { invertImage = value; processed = null; } }
 
         /// <summary>
-        /// Built afresh on each read from the source and the current options.
+        /// Built from the source and the current options on the first read after they change.
         /// </summary>
         public Bitmap ProcessedImage
         {
             get
             {
+                if (processed != null)
+                    return processed;
                 Bitmap image = new Bitmap(source, LogoSize);
                 Color background = image.GetPixel(0, 0);
                 for (int y = 0; y < image.Height; y++)
@@ -53,7 +59,8 @@ namespace Lorletor.Panel.ConfigTransfer.UK
                             c = Color.FromArgb(255 - c.R, 255 - c.G, 255 - c.B);
                         image.SetPixel(x, y, c);
                     }
-                return image;
+                processed = image;
+                return processed;
             }
         }
 
