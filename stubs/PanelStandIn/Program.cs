@@ -12,6 +12,8 @@
 // speaks first, so, as on a panel's own menu, type "get" (the program gets the configuration) or
 // "set" (the program sends one) before the job; "quit" ends. A repeater (led, mimic) waits for its
 // rules at every opening. The program opening the port needs the shim libserialshim.so preloaded.
+// Faults of the line, typed like the commands: "noise" garbles the next packet or row the device
+// receives (one bit flipped), "off" switches the device off (it answers nothing), "on" back on.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -54,6 +56,7 @@ namespace PanelStandIn
         static int master;
         static string linkPath, slave, device;
         static volatile string pending;
+        static volatile bool noise, off;
 
         // What the panel holds.
         static Config config = Config.Default();
@@ -186,12 +189,27 @@ namespace PanelStandIn
                     Environment.Exit(0);
                 }
                 if (line == "get" || line == "set")
+                {
                     pending = line;
+                    Console.WriteLine(line == "get" ? "waiting to send the configuration" : "waiting for a configuration");
+                }
+                else if (line == "noise" || line == "off" || line == "on")
+                {
+                    noise |= line == "noise";
+                    off = line == "off";
+                    Console.WriteLine(line);
+                }
             }
         }
 
         static void Session()
         {
+            if (off)
+            {
+                // Whatever comes is lost until the session ends.
+                while (true)
+                    ReadByte(60000);
+            }
             if (device != "panel")
             {
                 Thread.Sleep(200);
@@ -265,6 +283,11 @@ namespace PanelStandIn
             byte[] d = new byte[n];
             for (int i = 0; i < n; i++)
                 d[i] = ReadByte();
+            if (noise && n > 1)
+            {
+                noise = false;
+                d[n / 2] ^= 0x10;
+            }
             return d;
         }
 
@@ -500,14 +523,14 @@ namespace PanelStandIn
                     Write(Screen());
                     break;
                 case '9':
-                    Thread.Sleep(1000);
+                    Thread.Sleep(200);
                     Write("Booting\r\n");
                     Log("Restart", "");
                     break;
                 case 'M':
                     Write("*************\r\nErasing configuration\r\n*************\r\n");
                     config = Config.Default();
-                    Thread.Sleep(500);
+                    Thread.Sleep(200);
                     Write("*************\r\nErase finished\r\n*************\r\n");
                     Log("Configuration erased", "");
                     break;
@@ -561,7 +584,7 @@ namespace PanelStandIn
             while (ReadByte() != 'Y') { }
             for (int i = 0; i < image.Length; i++)
                 image[i] = 0xFF;
-            Thread.Sleep(500);
+            Thread.Sleep(100);
             Write("WAITING FOR PROG\r\n");
             int rows = 0;
             while (true)
@@ -659,8 +682,7 @@ namespace PanelStandIn
                 frame[0] = ReadByte();
                 frame[1] = ReadByte();
                 Array.Resize(ref frame, 2 + frame[1]);
-                for (int i = 2; i < frame.Length; i++)
-                    frame[i] = ReadByte();
+                Read(frame[1]).CopyTo(frame, 2);
                 ushort received = (ushort)(ReadByte() | ReadByte() << 8);
                 byte cmd = frame[0];
                 if (received != Crc16(frame, 0, frame.Length))
