@@ -105,7 +105,7 @@ namespace Site_Installer
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = global::Site_Installer.Properties.Settings.Default.BackgroundColour;
-            this.ClientSize = new System.Drawing.Size(400, 243);
+            this.ClientSize = new System.Drawing.Size(400, 280);
             this.ControlBox = false;
             this.Controls.Add(this.btCancel);
             this.Controls.Add(this.progStep);
