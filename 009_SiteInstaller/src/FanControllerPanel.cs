@@ -40,14 +40,14 @@ namespace Site_Installer
 		}
 		public int Address
 		{
-			get { return Convert.ToInt32(lstAddr.SelectedValue); }
-			set { lstAddr.SelectedValue = value; }
+			get { return Convert.ToInt32(lstAddr.SelectedItem); }
+			set { lstAddr.SelectedItem = value; }
 		}
 
 		/// <summary>
 		/// Rebuilds the address list for the panel type already selected, so set Type before this.
-		/// Addresses already held by panels with this zoned device ID are dropped, e.g. with 3 and
-		/// 7 taken the list is 1–2, 4–6 and 8–40.
+		/// Addresses already held by the other panels with this zoned device ID are dropped, e.g.
+		/// with 3 and 7 taken the list is 1–2, 4–6 and 8–40. Set FanControllerID before this.
 		/// </summary>
 		public int ZonedDeviceID { set
 		{
@@ -65,8 +65,9 @@ namespace Site_Installer
 					com.CommandText =
 							"select address\r\n" +
 							"from tblfancontrollerpanel\r\n" +
-							"where zoneddeviceid = ?";
+							"where zoneddeviceid = ? and fanctrlrid <> ?";
 					com.Parameters.Add(TSite.CreateParameter(com, "zdid", value));
+					com.Parameters.Add(TSite.CreateParameter(com, "id", FanControllerID));
 
 					IDataReader rdr = com.ExecuteReader();
 					while (rdr.Read())
@@ -124,7 +125,7 @@ namespace Site_Installer
 						"	WHERE fanctrlrid = ?";
 
 					com.Parameters.Add(TSite.CreateParameter(com, "pt", lstType.SelectedValue));
-					if (lstAddr.SelectedValue != null)
+					if (lstAddr.SelectedItem != null)
 						com.Parameters.Add(TSite.CreateParameter(com, "ad", lstAddr.SelectedItem));
 					else
 						com.Parameters.Add(TSite.CreateParameter(com, "ad", 0) );

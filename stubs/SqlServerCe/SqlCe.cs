@@ -118,7 +118,7 @@ namespace System.Data.SqlServerCe
 
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
         {
-            return mDb.BeginTransaction();
+            return new SqlCeTransaction(this, mDb.BeginTransaction());
         }
 
         protected override DbCommand CreateDbCommand()
@@ -152,7 +152,8 @@ namespace System.Data.SqlServerCe
         public override UpdateRowSource UpdatedRowSource { get { return mCmd.UpdatedRowSource; } set { mCmd.UpdatedRowSource = value; } }
         protected override DbConnection DbConnection { get { return mConnection; } set { mConnection = (SqlCeConnection)value; } }
         protected override DbParameterCollection DbParameterCollection { get { return mCmd.Parameters; } }
-        protected override DbTransaction DbTransaction { get { return mCmd.Transaction; } set { mCmd.Transaction = (SqliteTransaction)value; } }
+        protected override DbTransaction DbTransaction { get { return mTransaction; } set { mTransaction = (SqlCeTransaction)value; mCmd.Transaction = mTransaction == null ? null : mTransaction.Inner; } }
+        private SqlCeTransaction mTransaction;
 
         public override void Cancel() { mCmd.Cancel(); }
         public override void Prepare() { }
@@ -173,6 +174,30 @@ namespace System.Data.SqlServerCe
         protected override void Dispose(bool disposing)
         {
             if (disposing) mCmd.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+
+    /// <summary>A transaction whose Connection is the SQL CE connection that began it, as in SQL CE.</summary>
+    public sealed class SqlCeTransaction : DbTransaction
+    {
+        private readonly SqlCeConnection mConnection;
+        internal readonly SqliteTransaction Inner;
+
+        internal SqlCeTransaction(SqlCeConnection connection, SqliteTransaction inner)
+        {
+            mConnection = connection;
+            Inner = inner;
+        }
+
+        protected override DbConnection DbConnection { get { return mConnection; } }
+        public override IsolationLevel IsolationLevel { get { return Inner.IsolationLevel; } }
+        public override void Commit() { Inner.Commit(); }
+        public override void Rollback() { Inner.Rollback(); }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) Inner.Dispose();
             base.Dispose(disposing);
         }
     }
