@@ -351,6 +351,23 @@ namespace Site_Installer
 		{			
 			pnlConfig.SuspendLayout();
 			
+			// The panel editor writes straight to the database; the copy in its node is brought up
+			// to date before the editor goes, so that the node shows the saved values when selected
+			// again.
+			foreach(Control old in pnlConfig.Controls)
+			{
+				FanControllerPanel op = old as FanControllerPanel;
+				if(op != null && op.component.Tag is Panel)
+				{
+					Panel p = op.component.Tag as Panel;
+					p.PanelType = op.Type;
+					p.Address = op.Address;
+					p.Password2 = op.Password2;
+					p.Password3 = op.Password3;
+					p.Text = op.Label;
+				}
+			}
+
 			pnlConfig.Controls.Clear();
 
 			if(e.Node.Tag is Panel)
@@ -365,6 +382,7 @@ namespace Site_Installer
 				c.Password2 = p.Password2;
 				c.Password3 = p.Password3;
 				c.Address = p.Address;
+				c.Label = p.Text;
 				c.Dock = DockStyle.Top;
 				pnlConfig.Controls.Add(c);
 			
