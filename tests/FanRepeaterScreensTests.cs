@@ -87,6 +87,25 @@ namespace Tests
         }
 
         [Fact]
+        public void LoopGrid_DeviceMenusOpenTheFanControllerAndRepeaterScreens()
+        {
+            using (var site = new Site())
+            using (var grid = new TfrmLpDetails(null, 1, 1))
+            {
+                LoopAddressDevice Tile(int zdid) => grid.Controls.Find("grdDevice", true)[0].Controls.OfType<LoopAddressDevice>().Single(t => t.ZoneDeviceID == zdid);
+                string root = null, type = null;
+                Tile(site.FanControllerID).Selected = true;
+                using (WhenShown<FanController>(f => root = F<TreeView>(f, "treeComps").Nodes[0].Text))
+                    Call(grid, "configureToolStripMenuItem_Click");
+                Tile(site.FanControllerID).Selected = false;
+                Tile(site.RepeaterID).Selected = true;
+                using (WhenShown<Outputs>(f => type = f.Repeater.ToString()))
+                    Call(grid, "configureLEDRepeaterToolStripMenuItem_Click");
+                Assert.Equal(new[] { "Fan controller", "Panel Repeater" }, new[] { root, type });
+            }
+        }
+
+        [Fact]
         public void FanController_AddsAndRemovesSlavesButNotTheMaster()
         {
             using (var site = new Site())
