@@ -120,7 +120,25 @@ namespace Tests
 
         class EchoTransfer : SerialTransfer
         {
-            protected override void xTransfer() { xSendBytes(new byte[] { 1 }); }
+            public byte[] Reply;
+            protected override void xTransfer() { xSendBytes(new byte[] { 1, 2 }); Reply = xRecvBytes(2); }
+        }
+
+        [Fact]
+        public void SerialTransferSendsAndReceives()
+        {
+            using (var far = new Pty())
+            {
+                var t = new EchoTransfer();
+                t.SetPort(new SerialConfig { Port = far.PortName, TimeOutMS = 5000 });
+                t.Start();
+                Assert.Equal(new byte[] { 1, 2 }, far.Read(2));
+                far.Write(new byte[] { 3, 4 });
+                while (t.IsBusy) Thread.Sleep(5);
+                Assert.Null(t.Result);
+                Assert.Equal(new byte[] { 3, 4 }, t.Reply);
+                Assert.Equal(Lorletor.Utils.Properties.Resources.TransferSuccess, t.Status.Status);
+            }
         }
 
         [Fact]
@@ -160,6 +178,34 @@ namespace Tests
             foreach (byte b in frame) rx.OnRxByte(b);
             Assert.False(rx.RxPacket());
             Assert.False(rx.RxAck());
+        }
+
+        class Echoer : ByteStuffDaemon
+        {
+            public byte[] Got;
+            public override void ProcessPacket(byte[] packet) { Got = packet; SendPacket(new byte[] { 0x10, 0x99 }); }
+            public override bool QueueEmptyShallIExit() { return true; }
+        }
+
+        [Fact]
+        public void ByteStuffDaemonAcksAnswersAndExits()
+        {
+            using (var far = new Pty())
+            {
+                var daemon = new Echoer();
+                var run = new Thread(() => daemon.Run(far.PortName, 38400));
+                run.Start();
+                var stuff = new ByteStuff();
+                stuff.EncodePacket(new byte[] { 0x02, 0x41 });
+                Thread.Sleep(200); // the daemon opens the port
+                far.Write(stuff.GetTxPacket());
+                Assert.Equal(stuff.GetAckPacket(), far.Read(3));
+                stuff.EncodePacket(new byte[] { 0x10, 0x99 });
+                Assert.Equal(stuff.GetTxPacket(), far.Read(stuff.GetTxPacket().Length));
+                far.Write(stuff.GetAckPacket());
+                Assert.True(run.Join(5000));
+                Assert.Equal(new byte[] { 0x02, 0x41 }, daemon.Got);
+            }
         }
 
         // ---- ContextTransfer over LoopBackStream
