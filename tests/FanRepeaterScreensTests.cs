@@ -289,9 +289,9 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(8, 2, "")]
-        [InlineData(9, 0, "More zones than outputs")]
-        public void RepeaterOutputs_AllZonesOnlyWhenEveryZoneHasAnOutput(int zone2Number, int rules, string message)
+        [InlineData(8, 2, false)]
+        [InlineData(9, 0, true)]
+        public void RepeaterOutputs_AllZonesOnlyWhenEveryZoneHasAnOutput(int zone2Number, int rules, bool refused)
         {
             using (var site = new Site(zone2Number))
             {
@@ -300,7 +300,7 @@ namespace Tests
                 using (var boxes = new MessageBoxes(DialogResult.OK))
                 {
                     Call(frm, "cmdAllZones_Click");
-                    Assert.Equal(message, string.Join("", boxes.Texts.Select(t => t == Site_Installer.Properties.LEDRepeater.MoreZonesThanOutputs ? "More zones than outputs" : t)));
+                    Assert.Equal(refused ? new[] { Site_Installer.Properties.LEDRepeater.MoreZonesThanOutputs } : new string[0], boxes.Texts);
                 }
                 Assert.Equal(rules, site.Count("SELECT COUNT(*) FROM tblRepeaterOutputs WHERE Zone = Channel AND NetworkAddress = 1"));
             }
