@@ -139,6 +139,16 @@ namespace Tests
                 Assert.Equal(new byte[] { 3, 4 }, t.Reply);
                 Assert.Equal(Lorletor.Utils.Properties.Resources.TransferSuccess, t.Status.Status);
             }
+            using (var silent = new Pty())
+            {
+                // The far end never answers: the read times out and the run fails.
+                var t = new EchoTransfer();
+                t.SetPort(new SerialConfig { Port = silent.PortName, TimeOutMS = 300 });
+                t.Start();
+                while (t.IsBusy) Thread.Sleep(5);
+                Assert.IsType<string>(t.Result.FailureResult);
+                Assert.Equal(Lorletor.Utils.Properties.Resources.TransferFailed, t.Status.Status);
+            }
         }
 
         [Fact]
