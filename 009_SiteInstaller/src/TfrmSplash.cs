@@ -14,5 +14,15 @@ namespace Site_Installer
             lblProduct.Text = Application.ProductName;
             lblVersion.Text = Properties.Resources.Version + " " + Application.ProductVersion;
         }
+
+        /// <summary>
+        /// Paints the splash now: Program calls this before any message loop runs, and under Mono a
+        /// window and its labels are drawn only from the message queue.
+        /// </summary>
+        public override void Refresh()
+        {
+            base.Refresh();
+            Application.DoEvents();
+        }
     }
 }
