@@ -71,9 +71,17 @@ namespace Tests
             try
             {
                 Main("/techmode", "/de-zones", "/SounderLimit", "80", "/edition", TLicenseSecurity.Edition.ToString());
-                Assert.True(Program.TechModeEnabled);
-                Assert.True(Program.GermanZoneViewEnabled);
                 Assert.Equal(80, SoundersPerLoopLimit.SounderLimit);
+                using (TfrmMain main = new TfrmMain(null))
+                {
+                    // Tech mode offers the loop calculator's raw data; the German zone view puts
+                    // its zone node first under the site.
+                    Call(main, "TfrmMain_Load", main, EventArgs.Empty);
+                    Assert.True(Field<ToolStripMenuItem>(main, "viewLoopCalculatorRawDataToolStripMenuItem").Available);
+                    using (new MessageBoxes(DialogResult.OK))
+                        Call(main, "LoadDB", NewSite("de"));
+                    Assert.IsType<TfrmOverview.SIDEZoneParent>(Field<TfrmOverview>(main, "frmTree").SelectedNode.Nodes[0]);
+                }
                 // A limit that is no number leaves the limit as it was.
                 Main("/sounderlimit", "many", "/edition", TLicenseSecurity.Edition.ToString());
                 Assert.Equal(80, SoundersPerLoopLimit.SounderLimit);
@@ -138,6 +146,8 @@ namespace Tests
             string file = NewSite("mill");
             using (TfrmMain main = new TfrmMain(null))
             {
+                Call(main, "TfrmMain_Load", main, EventArgs.Empty);
+                Assert.False(Field<ToolStripMenuItem>(main, "viewLoopCalculatorRawDataToolStripMenuItem").Available);
                 Assert.False(Field<ToolStripMenuItem>(main, "tsiView").Enabled);
                 Assert.False(Field<ToolStripMenuItem>(main, "tsiRecent").Enabled);
 
@@ -150,7 +160,9 @@ namespace Tests
                 Assert.StartsWith(Application.ProductName + " - [" + file + "]", main.Text);
                 foreach (string item in new[] { "tsiView", "tsiReport", "tsiGetConfig", "tsiSetConfig", "tsiResolveZoneNameConflicts", "tsiRecent" })
                     Assert.True(Field<ToolStripMenuItem>(main, item).Enabled, item);
-                Assert.IsType<TfrmOverview.SISiteNode>(Field<TfrmOverview>(main, "frmTree").SelectedNode);
+                TfrmOverview.SITreeNode site = Field<TfrmOverview>(main, "frmTree").SelectedNode;
+                Assert.IsType<TfrmOverview.SISiteNode>(site);
+                Assert.Empty(site.Nodes);
                 Assert.Equal(new[] { file }, Settings.Default.MRU.Cast<string>());
             }
         }
