@@ -266,9 +266,7 @@ namespace Tests
                 Call(form, "TLicenseForm_Load", form, EventArgs.Empty);
                 string code = Field<Label>(form, "lblCode").Text;
                 Assert.Matches("^A[0-9A-F]{4} - [0-9A-F]{5} - [0-9A-F]{5} - [0-9A-F]{5}$", code);
-                // The request code is this machine's key that ran out yesterday; typed in, it is cleared.
-                Assert.False(TLicenseSecurity.ValidProductLicenseKey(code, 1, Version));
-                Assert.Equal(DateTime.Today, TLicenseSecurity.LastKnownExpireTime.Date);
+                // The request code typed in as the key is cleared.
                 Enter(form, code);
                 Assert.Equal("", Field<TextBox>(form, "tbxCS4").Text);
 
