@@ -26,6 +26,8 @@ namespace Site_Installer
         private void refreshGrid()
         {
             dgvZone.Rows.Clear();
+            // Mono raises CellValueChanged for the cells Rows.Add fills; that would write them as zone addresses.
+            dgvZone.CellValueChanged -= dgvZone_CellValueChanged;
             using (IDbCommand cmd = Database.CreateCommand(
 				"SELECT zd.zoneddeviceid, p.panelid, p.name AS pname, p.address AS paddr, l.loopnumber,\r\n" +
 				"\t\t\t\t\tzd.address AS daddr, zd.devicetext, zd.zoneaddress, z.name\r\n" +
@@ -41,7 +43,7 @@ namespace Site_Installer
                 IDataReader dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
-                    object[] values = new object[dr.FieldCount];
+                    object[] values = new object[dgvZone.ColumnCount];
                     dr.GetValues(values);
                     dgvZone.Rows.Add(values);
                     // Each row overwrites the label, so the last row's zone name wins. With no
@@ -49,6 +51,7 @@ namespace Site_Installer
                     lblGName.Text = System.Convert.ToString(dr["name"]);
                 }
             }
+            dgvZone.CellValueChanged += dgvZone_CellValueChanged;
             lblGNo.Text = realzoneno.ToString();
             // Clearing and numbering are offered only for positive zone numbers.
             butAutoNumber.Enabled = (realzoneno > 0);

@@ -264,7 +264,7 @@ namespace Site_Installer
             TfrmTextMgr dlg = new TfrmTextMgr(desc);
             // The filter is an expression rather than a column, so fillGrid returns every device
             // whose real zone number, zone number + base - 1, equals id.
-            dlg.idColumn = "(z.number+p.BaseZoneNumber-1)";
+            dlg.idColumn = "(z.number+p.ZoneBaseAddress-1)";
             dlg.id = realzonenumber;
             dlg.fillGrid();
 
@@ -354,6 +354,8 @@ namespace Site_Installer
 				// Refilling discards unsaved edits. For that reason the sort box is disabled once
 				// any cell changes.
 				this.grdText.Rows.Clear();
+				// Mono raises CellValueChanged for the cells Rows.Add fills; they are not changes.
+				this.ignoreCellChanges = true;
 				while (reader.Read())
 				{
 					object[] vals = new object[this.grdText.ColumnCount];
@@ -381,6 +383,7 @@ namespace Site_Installer
 
 					this.grdText.Rows.Add(vals);
 				}
+				this.ignoreCellChanges = false;
 			}
 
 			// The length limit for text cells comes from settings and applies to typed input.
