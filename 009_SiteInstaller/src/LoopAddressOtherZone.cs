@@ -54,7 +54,6 @@ namespace Site_Installer
 			// 
 			// LoopAddressOtherZone
 			// 
-			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Controls.Add(this.lblZoneNo);
 			this.Name = "LoopAddressOtherZone";

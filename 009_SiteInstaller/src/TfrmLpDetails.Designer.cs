@@ -187,7 +187,7 @@ namespace Site_Installer
       this.tlpDeviceControl.Controls.Add(this.butPlaceDevice, 5, 0);
       this.tlpDeviceControl.Controls.Add(this.butApply, 6, 0);
       this.tlpDeviceControl.Controls.Add(this.pbxDevice, 0, 0);
-      this.tlpDeviceControl.Controls.Add(this.lblOption1, 0, 1);
+      this.tlpDeviceControl.Controls.Add(this.lblOption1, 1, 1);
       this.tlpDeviceControl.Controls.Add(this.lblOption2, 3, 1);
       this.tlpDeviceControl.Controls.Add(this.cbxOption2, 4, 1);
       this.tlpDeviceControl.Controls.Add(this.cbxDevice, 1, 0);
