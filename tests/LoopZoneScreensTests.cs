@@ -147,6 +147,7 @@ namespace Tests
             Assert.IsType<LoopAddressHole>(Tile(v, 8));
             Assert.IsType<LoopAddressOtherZone>(Tile(v, 9));
             Assert.IsType<LoopAddressFree>(Tile(v, 10));
+            Assert.Equal(Tile(v, 10).Size, Tile(v, 9).Size);
 
             // Place a call point at 12 by choosing its type and Apply.
             ComboBox types = F<ComboBox>(v, "cbxDevice");
