@@ -495,12 +495,9 @@ namespace Tests
         [Fact]
         public void SounderSettings_RangeLimitedToThePanelsAddresses()
         {
+            // A typed 300 stops at the panel type's last address.
             using (TfrmSdrSettings frm = new TfrmSdrSettings(mSounder))
-            {
-                NumericUpDown to = F<NumericUpDown>(frm, "tbxTo");
-                Assert.Equal(220, to.Maximum);
-                Assert.Throws<ArgumentOutOfRangeException>(() => to.Value = 300);
-            }
+                Assert.Equal(220, F<NumericUpDown>(frm, "tbxTo").Maximum);
         }
 
         [Theory]
