@@ -532,6 +532,28 @@ namespace Tests
         }
 
         [Fact]
+        public void DeviceInput_CheckOnCloseWarnsOfAnInputIsolatingItsOwnZone()
+        {
+            using (TfrmDeviceInput frm = new TfrmDeviceInput(mCallPoint, 1))
+            {
+                frm.Show();
+                F<ComboBox>(frm, "cbxInputOptions").SelectedValue = TSite.InputOption.IsolateZones;
+                using (Allocate("1"))
+                    F<Button>(frm, "butIsolate").PerformClick();
+                // Cancel in the check's results keeps the dialog open to correct the input.
+                using (Modal check = new Modal("ConfigCheckResults", f => f.DialogResult = DialogResult.Cancel))
+                {
+                    frm.Close();
+                    Assert.Single(check.Seen);
+                }
+                Assert.True(frm.Visible);
+                using (new Modal("ConfigCheckResults", f => f.DialogResult = DialogResult.OK))
+                    frm.Close();
+                Assert.False(frm.Visible);
+            }
+        }
+
+        [Fact]
         public void OutputStage_ChangingTheTriggerDropsAllocationsOnlyWhenConfirmed()
         {
             using (frmDeviceOutput frm = new frmDeviceOutput(1, mIO, DeviceI.IoUnit.DeviceID))
