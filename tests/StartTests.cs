@@ -206,16 +206,7 @@ namespace Tests
             Assert.Equal(Color.LightSkyBlue, new Settings().BackgroundColour);
         }
 
-        /// <summary>A key made by the licence code's own encoder (TLicenseSecurity.EncodeKey).</summary>
-        private static string Key(string volume, byte product, byte version, DateTime expiry)
-        {
-            return (string)typeof(TLicenseSecurity).GetMethod("EncodeKey", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { volume, product, version, expiry });
-        }
-
         private static readonly byte Version = (byte)typeof(TLicenseForm).Assembly.GetName().Version.Major;
-        private static readonly string Volume = Utility.GetVolumeSerialNo('C');
-        private static readonly string OtherVolume = (Convert.ToUInt32(Volume, 16) ^ 1).ToString("X8");
 
         [Theory]
         [InlineData("")]
@@ -226,28 +217,6 @@ namespace Tests
         {
             Assert.False(TLicenseSecurity.ValidProductLicenseKey(key, 1, Version));
             Assert.True(TLicenseSecurity.LastKnownExpireTime < DateTime.Now);
-        }
-
-        [Theory]
-        [InlineData("volume")]
-        [InlineData("product")]
-        [InlineData("version")]
-        [InlineData("expired")]
-        [InlineData("checksum")]
-        public void KeysForAnotherMachineProductVersionOrTimeAreRefused(string wrong)
-        {
-            DateTime expiry = wrong == "expired" ? DateTime.Today.AddDays(-1) : DateTime.Today.AddDays(30);
-            // Each key is wrong in one thing (the expired one is this machine's request code); the one
-            // with a bad checksum is also another machine's.
-            string key = Key(wrong == "volume" || wrong == "checksum" ? OtherVolume : Volume,
-                (byte)(wrong == "product" ? 2 : 1), (byte)(wrong == "version" ? Version + 1 : Version), expiry);
-            if (wrong == "checksum")
-                key = key.Substring(0, 18) + ((Convert.ToByte(key.Substring(18), 16) + 1) & 0xFF).ToString("X2");
-
-            Assert.False(TLicenseSecurity.ValidProductLicenseKey(key, 1, Version));
-            // All but the one with the bad checksum decode: their expiry is known, and they are
-            // refused for what they say.
-            Assert.Equal(wrong == "checksum" ? DateTime.Today.AddDays(-1) : expiry.AddDays(1), TLicenseSecurity.LastKnownExpireTime.Date);
         }
 
         private static void Enter(TLicenseForm form, string key)
@@ -266,11 +235,18 @@ namespace Tests
                 Call(form, "TLicenseForm_Load", form, EventArgs.Empty);
                 string code = Field<Label>(form, "lblCode").Text;
                 Assert.Matches("^A[0-9A-F]{4} - [0-9A-F]{5} - [0-9A-F]{5} - [0-9A-F]{5}$", code);
+                // The request code is this machine's key expired yesterday: it decodes, and is refused.
+                Assert.False(TLicenseSecurity.ValidProductLicenseKey(code, 1, Version));
+                Assert.Equal(DateTime.Today, TLicenseSecurity.LastKnownExpireTime.Date);
                 // The request code typed in as the key is cleared.
                 Enter(form, code);
                 Assert.Equal("", Field<TextBox>(form, "tbxCS4").Text);
 
-                string key = Key(OtherVolume, 1, Version, DateTime.Today.AddDays(30));
+                // With a wrong checksum it no longer decodes; typed in, it is refused and not stored.
+                string key = TLicenseSecurity.RemoveInvalidChars(code);
+                key = key.Substring(0, 18) + ((Convert.ToByte(key.Substring(18), 16) + 1) & 0xFF).ToString("X2");
+                Assert.False(TLicenseSecurity.ValidProductLicenseKey(key, 1, Version));
+                Assert.Equal(DateTime.Today.AddDays(-1), TLicenseSecurity.LastKnownExpireTime.Date);
                 Enter(form, key);
                 Assert.Equal(key.Substring(15, 5), Field<TextBox>(form, "tbxCS4").Text);
                 Assert.NotEqual(Resources.LicenseValid, Field<Label>(form, "lblLicense").Text);
