@@ -207,7 +207,7 @@ namespace Tests
                 run.Start();
                 var stuff = new ByteStuff();
                 stuff.EncodePacket(new byte[] { 0x02, 0x41 });
-                Thread.Sleep(200); // the daemon opens the port
+                far.WaitOpened();
                 far.Write(stuff.GetTxPacket());
                 Assert.Equal(stuff.GetAckPacket(), far.Read(3));
                 stuff.EncodePacket(new byte[] { 0x10, 0x99 });
