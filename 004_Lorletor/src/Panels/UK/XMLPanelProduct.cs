@@ -35,6 +35,15 @@ namespace Lorletor.Panels.UK
                 p.Name = NameTranslate.sTranlate(p.Name);
         }
 
+        public static void sSave(string filename, XMLPanelProducts prods)
+        {
+            using (Stream stream = File.Create(filename))
+            {
+                XmlSerializer serializer = new XmlSerializer(typeof(XMLPanelProducts));
+                serializer.Serialize(stream, prods);
+            }
+        }
+
         public static XMLPanelProducts sLoad(string filename)
         {
             using (Stream stream = File.OpenRead(filename))
