@@ -70,21 +70,6 @@ namespace Tests
             return frm;
         }
 
-        /// <summary>Answers the next modal form of type T, once shown, as a user would: act, then OK.</summary>
-        private static Timer WhenShown<T>(Action<T> act) where T : Form
-        {
-            Timer timer = new Timer { Interval = 20 };
-            timer.Tick += (s, e) =>
-            {
-                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
-                if (f == null) return;
-                timer.Stop();
-                act(f);
-                f.DialogResult = DialogResult.OK;
-            };
-            timer.Start();
-            return timer;
-        }
 
         [Fact]
         public void LoopGrid_DeviceMenusOpenTheFanControllerAndRepeaterScreens()
@@ -95,11 +80,11 @@ namespace Tests
                 LoopAddressDevice Tile(int zdid) => grid.Controls.Find("grdDevice", true)[0].Controls.OfType<LoopAddressDevice>().Single(t => t.ZoneDeviceID == zdid);
                 string root = null, type = null;
                 Tile(site.FanControllerID).Selected = true;
-                using (WhenShown<FanController>(f => root = F<TreeView>(f, "treeComps").Nodes[0].Text))
+                using (new Modal<FanController>(f => root = F<TreeView>(f, "treeComps").Nodes[0].Text))
                     Call(grid, "configureToolStripMenuItem_Click");
                 Tile(site.FanControllerID).Selected = false;
                 Tile(site.RepeaterID).Selected = true;
-                using (WhenShown<Outputs>(f => type = f.Repeater.ToString()))
+                using (new Modal<Outputs>(f => type = f.Repeater.ToString()))
                     Call(grid, "configureLEDRepeaterToolStripMenuItem_Click");
                 Assert.Equal(new[] { "Fan controller", "Panel Repeater" }, new[] { root, type });
             }
@@ -206,17 +191,17 @@ namespace Tests
                     Assert.Equal(250, tree.Nodes[0].Nodes.Count);
 
                     tree.SelectedNode = tree.Nodes[0].Nodes[0];
-                    using (WhenShown<Rule>(r => { F<RadioButton>(r, "rbByZone").Checked = true; F<ComboBox>(r, "lstZones").SelectedIndex = 1; }))
+                    using (new Modal<Rule>(r => { F<RadioButton>(r, "rbByZone").Checked = true; F<ComboBox>(r, "lstZones").SelectedIndex = 1; }))
                         Call(frm, "cmdAdd_Click");
                     ListView rules = F<ListView>(frm, "lstRules");
                     rules.Items[0].Selected = true;
-                    using (WhenShown<Rule>(r => F<ComboBox>(r, "lstType").SelectedValue = RuleSource.INPUTTYPE.FAULT))
+                    using (new Modal<Rule>(r => F<ComboBox>(r, "lstType").SelectedValue = RuleSource.INPUTTYPE.FAULT))
                         Call(frm, "cmdEdit_Click");
                     Assert.Equal("By zone: Main (1) / Stairs (2)", rules.Items[0].Text);
                     Assert.Equal("Fault", rules.Items[0].SubItems[1].Text);
 
                     tree.SelectedNode = tree.Nodes[0].Nodes[1];
-                    using (WhenShown<Rule>(r => { }))
+                    using (new Modal<Rule>(r => { }))
                         Call(frm, "cmdAdd_Click");
                     using (new MessageBoxes(DialogResult.Yes))
                         Call(frm, "cmdClear_Click");
@@ -244,7 +229,7 @@ namespace Tests
                     type.SelectedIndex = type.Items.Cast<RepeaterType>().ToList().FindIndex(t => t.TypeID == 2);
                     TreeView tree = F<TreeView>(frm, "tvMain");
                     tree.SelectedNode = tree.Nodes[0].Nodes[7];
-                    using (WhenShown<Rule>(r => { F<RadioButton>(r, "rbByAddress").Checked = true; F<ComboBox>(r, "lstAddresses").SelectedIndex = 2; }))
+                    using (new Modal<Rule>(r => { F<RadioButton>(r, "rbByAddress").Checked = true; F<ComboBox>(r, "lstAddresses").SelectedIndex = 2; }))
                         Call(frm, "cmdAdd_Click");
                     F<RadioButton>(frm, "radAND").Checked = true;
                     Assert.Equal("AND", F<ListView>(frm, "lstRules").Items[0].SubItems[2].Text);

@@ -112,32 +112,6 @@ namespace Tests
             Call(owner, handler, grid, new DataGridViewCellEventArgs(grid.Columns[column].Index, row));
         }
 
-        /// <summary>
-        /// Answers the dialog of type T that a handler opens modally: does what a user would in it,
-        /// then presses OK unless that was done already.
-        /// </summary>
-        private sealed class Answer<T> : IDisposable where T : Form
-        {
-            private readonly Timer mTimer = new Timer { Interval = 20 };
-
-            public Answer(Action<T> user)
-            {
-                bool done = false;
-                mTimer.Tick += (s, e) =>
-                {
-                    T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                    if (dlg == null || done)
-                        return;
-                    done = true;
-                    user(dlg);
-                    if (dlg.DialogResult == DialogResult.None)
-                        dlg.DialogResult = DialogResult.OK;
-                };
-                mTimer.Start();
-            }
-
-            public void Dispose() { mTimer.Stop(); mTimer.Dispose(); }
-        }
 
         [Fact]
         public void PanelChoicesAreSavedAndSizeTheBattery()
@@ -252,7 +226,7 @@ namespace Tests
         [Fact]
         public void ZoneMonitorUnitSpurIsEditedInItsDialog()
         {
-            using (new Answer<DlgZMU>(AddSpur))
+            using (new Modal<DlgZMU>(AddSpur))
                 Call(mCalc, "dgvDevices_CellClick", null, new DataGridViewCellEventArgs(Ctl<DataGridView>("dgvDevices").Columns["colOptions"].Index, 4));
 
             Assert.Equal(3, Int("SELECT Amount FROM tblZonedDeviceExtraProds WHERE ProductCode = 'CV-OPT'"));
@@ -266,11 +240,11 @@ namespace Tests
         public void EstimatedDevicesAreAddedCountedAndDeleted()
         {
             Ctl<RadioButton>("radEstMode").Checked = true;
-            using (new Answer<DlgAddEstDevice>(d => { ComboBox c = Get<ComboBox>(d, "cbxDevice"); c.SelectedItem = c.Items.Cast<Lorletor.Device>().First(x => x.TypeID == 14); }))
+            using (new Modal<DlgAddEstDevice>(d => { ComboBox c = Get<ComboBox>(d, "cbxDevice"); c.SelectedItem = c.Items.Cast<Lorletor.Device>().First(x => x.TypeID == 14); }))
                 Call(mCalc, "btAddEstDevice_Click", null, EventArgs.Empty);
             DataGridView grid = Ctl<DataGridView>("dgvEstDevices");
             Edit(grid, mCalc, "dgvEstDevices_CellEndEdit", 0, "colEstCount", "2");
-            using (new Answer<DlgZMU>(AddSpur))
+            using (new Modal<DlgZMU>(AddSpur))
                 Call(mCalc, "dgvEstDevices_CellClick", null, new DataGridViewCellEventArgs(grid.Columns["colEstEdit"].Index, 0));
 
             Assert.Equal(1, Int("SELECT CalculationMode FROM tblPanel"));
@@ -315,7 +289,7 @@ namespace Tests
             using (PnlLoopCalc calc = Reopened())
             {
                 using (new MessageBoxes(DialogResult.Yes))
-                using (new Answer<DlgDistribute>(d => Call(d, "cmdOK_Click", null, EventArgs.Empty)))
+                using (new Modal<DlgDistribute>(d => Call(d, "cmdOK_Click", null, EventArgs.Empty)))
                     Call(calc, "btSpread_Click", null, EventArgs.Empty);
 
                 Assert.Equal("6 5", string.Join(" ", new[] { 1, 2 }.Select(l => Int("SELECT Amount FROM tblEstimatedDevice WHERE LoopID = ? AND DeviceType = 8", l))));
@@ -332,9 +306,9 @@ namespace Tests
         [Fact]
         public void ConventionalSoundersAndAuxBoardsCountInThePanelTotals()
         {
-            using (new Answer<DlgConvSounders>(d => { Call(d, "btAdd_Click", null, EventArgs.Empty); Edit(Get<DataGridView>(d, "dgvProducts"), d, "dgvProducts_CellEndEdit", 0, "colQty", "4"); }))
+            using (new Modal<DlgConvSounders>(d => { Call(d, "btAdd_Click", null, EventArgs.Empty); Edit(Get<DataGridView>(d, "dgvProducts"), d, "dgvProducts_CellEndEdit", 0, "colQty", "4"); }))
                 Call(mCalc, "btConvSounders_Click", null, EventArgs.Empty);
-            using (new Answer<DlgAuxBoards>(d => { Call(d, "btAdd_Click", null, EventArgs.Empty); Edit(Get<DataGridView>(d, "dgvProducts"), d, "dgvProducts_CellEndEdit", 0, "colQty", "30"); }))
+            using (new Modal<DlgAuxBoards>(d => { Call(d, "btAdd_Click", null, EventArgs.Empty); Edit(Get<DataGridView>(d, "dgvProducts"), d, "dgvProducts_CellEndEdit", 0, "colQty", "30"); }))
                 Call(mCalc, "btAuxBoards_Click", null, EventArgs.Empty);
 
             Assert.Equal(4, Int("SELECT Amount FROM tblConvSounderProds WHERE ProductCode = 'CV-SND'"));

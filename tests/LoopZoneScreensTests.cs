@@ -98,36 +98,11 @@ namespace Tests
                 la.Selected = addresses.Contains(la.Address);
         }
 
-        /// <summary>
-        /// Acts as the user on each modal form of a type that a handler opens (its ShowDialog
-        /// returns when the action has set a DialogResult or pressed a button that does).
-        /// </summary>
-        private sealed class Modal : IDisposable
-        {
-            public readonly List<Form> Seen = new List<Form>();
-            private readonly Timer mTimer = new Timer { Interval = 20 };
-
-            public Modal(string typeName, Action<Form> act)
-            {
-                mTimer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                        if (f.GetType().Name == typeName && f.Visible && !Seen.Contains(f))
-                        {
-                            Seen.Add(f);
-                            act(f);
-                        }
-                };
-                mTimer.Start();
-            }
-
-            public void Dispose() { mTimer.Stop(); mTimer.Dispose(); }
-        }
 
         /// <summary>The allocation dialog, its entries (by their first column) moved across and OK pressed.</summary>
-        private static Modal Allocate(params string[] entries)
+        private static Modal<TfrmAllocation> Allocate(params string[] entries)
         {
-            return new Modal("TfrmAllocation", f =>
+            return new Modal<TfrmAllocation>(f =>
             {
                 foreach (ListViewItem i in F<ListView>(f, "lvwSource").Items)
                     i.Selected = entries.Contains(i.Text);
@@ -303,7 +278,7 @@ namespace Tests
                 F<ComboBox>(frm, "cbxInputOptions").SelectedValue = TSite.InputOption.IsolateZones;
                 using (Allocate("2"))
                     F<Button>(frm, "butIsolate").PerformClick();
-                using (Modal check = new Modal("ConfigCheckResults", f => f.DialogResult = DialogResult.OK))
+                using (var check = new Modal<ConfigCheckResults>(f => f.DialogResult = DialogResult.OK))
                     frm.Close();
             }
             Assert.Equal(2, Convert.ToInt32(Db("SELECT a.AddressZone FROM tblIsolateZoneDevice a, tblZonedDeviceInputs i WHERE a.ZonedDeviceInputID = i.ZonedDeviceInputID AND i.ZonedDeviceID = ? AND i.InputIndex = 1", mIO)));
@@ -316,7 +291,7 @@ namespace Tests
                 frm.Show();
                 Assert.Equal(TSite.InputOption.IsolateZones, F<ComboBox>(frm, "cbxInputOptions").SelectedValue);
                 Assert.True(F<Button>(frm, "butIsolate").Enabled);
-                using (new Modal("ConfigCheckResults", f => f.DialogResult = DialogResult.OK))
+                using (new Modal<ConfigCheckResults>(f => f.DialogResult = DialogResult.OK))
                     frm.Close();
             }
         }
@@ -339,14 +314,14 @@ namespace Tests
                 F<RadioButton>(first, "radPulsing").Checked = true;
                 F<NumericUpDown>(first, "numDelay").Value = 10;
 
-                using (new Modal("TfrmApplyOutputSetting", f =>
+                using (new Modal<TfrmApplyOutputSetting>(f =>
                 {
                     F<ListView>(f, "lvwSource").Items.Cast<ListViewItem>().Single(i => Convert.ToInt32(i.Tag) == mIO2).Selected = true;
                     F<Button>(f, "butAddSingle").PerformClick();
                     F<Button>(f, "butOK").PerformClick();
                 }))
                     F<Button>(frm, "btnApplyToOthers").PerformClick();
-                using (new Modal("ConfigCheckResults", f => f.DialogResult = DialogResult.OK))
+                using (new Modal<ConfigCheckResults>(f => f.DialogResult = DialogResult.OK))
                     frm.Close();
             }
 
@@ -381,7 +356,7 @@ namespace Tests
                 outputs.SelectedIndex = 1;
                 DeviceOutput output = F<DeviceOutput>(frm, "deviceOutput");
                 F<NumericUpDown>(output, "numStages").Value = 2;
-                using (new Modal("ConfigCheckResults", f => f.DialogResult = DialogResult.OK))
+                using (new Modal<ConfigCheckResults>(f => f.DialogResult = DialogResult.OK))
                     frm.Close();
             }
             Assert.Equal(2, Count("SELECT COUNT(*) FROM tblZonedDeviceStages s, tblDeviceOutputs o WHERE s.DeviceOutputID = o.DeviceOutputID AND o.ZonedDeviceID = ? AND o.OutputIndex = 2", mVoice));
@@ -541,13 +516,13 @@ namespace Tests
                 using (Allocate("1"))
                     F<Button>(frm, "butIsolate").PerformClick();
                 // Cancel in the check's results keeps the dialog open to correct the input.
-                using (Modal check = new Modal("ConfigCheckResults", f => f.DialogResult = DialogResult.Cancel))
+                using (var check = new Modal<ConfigCheckResults>(f => f.DialogResult = DialogResult.Cancel))
                 {
                     frm.Close();
                     Assert.Single(check.Seen);
                 }
                 Assert.True(frm.Visible);
-                using (new Modal("ConfigCheckResults", f => f.DialogResult = DialogResult.OK))
+                using (new Modal<ConfigCheckResults>(f => f.DialogResult = DialogResult.OK))
                     frm.Close();
                 Assert.False(frm.Visible);
             }
@@ -571,7 +546,7 @@ namespace Tests
                     F<RadioButton>(stage, "radTrigGlobal").Checked = true;
                 Assert.Equal(0, Count("SELECT COUNT(*) FROM tblAllocatedDeviceList WHERE ZonedDeviceStageID = ?", stage.ZonedDeviceStageID));
                 Assert.Equal(1, Count("SELECT [Global] FROM tblZonedDeviceStages WHERE ZonedDeviceStageID = ?", stage.ZonedDeviceStageID));
-                using (new Modal("ConfigCheckResults", f => f.DialogResult = DialogResult.OK))
+                using (new Modal<ConfigCheckResults>(f => f.DialogResult = DialogResult.OK))
                     frm.Close();
             }
         }

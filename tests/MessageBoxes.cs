@@ -32,4 +32,32 @@ namespace Tests
 
         public void Dispose() { mTimer.Stop(); mTimer.Dispose(); }
     }
+
+    /// <summary>
+    /// Acts as the user on each form of type T that code under test shows modally, from inside its
+    /// modal loop: <c>using (new Modal&lt;TfrmX&gt;(f =&gt; ...)) handler();</c> After the act, OK is
+    /// pressed unless the act closed the form another way. Seen lists the forms met.
+    /// </summary>
+    internal sealed class Modal<T> : IDisposable where T : Form
+    {
+        public readonly List<T> Seen = new List<T>();
+        private readonly Timer mTimer = new Timer { Interval = 20 };
+
+        public Modal(Action<T> act)
+        {
+            mTimer.Tick += (s, e) =>
+            {
+                foreach (T f in Application.OpenForms.OfType<T>().Where(x => x.Visible && !Seen.Contains(x)).ToList())
+                {
+                    Seen.Add(f);
+                    act(f);
+                    if (f.DialogResult == DialogResult.None)
+                        f.DialogResult = DialogResult.OK;
+                }
+            };
+            mTimer.Start();
+        }
+
+        public void Dispose() { mTimer.Stop(); mTimer.Dispose(); }
+    }
 }

@@ -80,7 +80,7 @@ namespace Tests
         /// <summary>Adds a panel as a user would: the tree's Add, the panel type and name, OK.</summary>
         private int AddPanel(string type, string name)
         {
-            using (new Answer<TfrmAddPanel>(f =>
+            using (new Modal<TfrmAddPanel>(f =>
             {
                 F<ListView>(f, "lvwPanelType").Items.Cast<ListViewItem>().First(i => i.Text == type).Selected = true;
                 F<TextBox>(f, "tbxName").Text = name;
@@ -329,7 +329,7 @@ namespace Tests
             Assert.Equal("Loop 1 open", F<DataGridView>(p, "gridLogEntries").Rows[0].Cells[1].Value);
 
             object exported = null;
-            using (new Answer<TfrmReport>(r => { exported = r.FixedVariables["logid"]; r.Close(); }))
+            using (new Modal<TfrmReport>(r => { exported = r.FixedVariables["logid"]; r.Close(); }))
                 Click(p, "btnExportLog_Click");
             Assert.Equal(1, Convert.ToInt32(exported));
 
@@ -346,7 +346,7 @@ namespace Tests
             int good = AddPanel("Ultimate", "Annex");
 
             string[] found = null;
-            using (new Answer<ConfigCheckResults>(r => { found = F<DataGridView>(r, "gridResults").Rows.Cast<DataGridViewRow>().Select(x => (string)x.Cells[1].Value).ToArray(); r.Close(); }))
+            using (new Modal<ConfigCheckResults>(r => { found = F<DataGridView>(r, "gridResults").Rows.Cast<DataGridViewRow>().Select(x => (string)x.Cells[1].Value).ToArray(); r.Close(); }))
                 Click(OpenPanel(bad), "btnSanity_Click");
             Assert.Equal(new[] { "CheckPanelText" }, found);
 
@@ -366,37 +366,13 @@ namespace Tests
             AddZone(b, 1, "Reception", 2, 1);
 
             string[] found = null;
-            using (new Answer<ConfigCheckResults>(r => { found = F<DataGridView>(r, "gridResults").Rows.Cast<DataGridViewRow>().Select(x => (string)x.Cells[1].Value).ToArray(); r.Close(); }))
-            using (new Answer<ZoneNameResolve>(z => { z.Controls.Find("lstCurrentTexts", true)[0].Text = "Reception"; F<Button>(z, "cmdOK").PerformClick(); }))
+            using (new Modal<ConfigCheckResults>(r => { found = F<DataGridView>(r, "gridResults").Rows.Cast<DataGridViewRow>().Select(x => (string)x.Cells[1].Value).ToArray(); r.Close(); }))
+            using (new Modal<ZoneNameResolve>(z => { z.Controls.Find("lstCurrentTexts", true)[0].Text = "Reception"; F<Button>(z, "cmdOK").PerformClick(); }))
                 TSite.Load(mSite.DB, mMain);
 
             Assert.Contains("CheckPanelText", found);
             Assert.Equal(2, Count("SELECT COUNT(*) FROM tblZone WHERE Name = ?", "Reception"));
         }
 
-        /// <summary>
-        /// Acts on the first visible form of type T that a handler opens modally, once, from inside
-        /// its modal loop, as a user would.
-        /// </summary>
-        private sealed class Answer<T> : IDisposable where T : Form
-        {
-            private readonly Timer mTimer = new Timer { Interval = 20 };
-
-            public Answer(Action<T> act)
-            {
-                mTimer.Tick += (s, e) =>
-                {
-                    T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
-                    if (f != null)
-                    {
-                        mTimer.Stop();
-                        act(f);
-                    }
-                };
-                mTimer.Start();
-            }
-
-            public void Dispose() { mTimer.Stop(); mTimer.Dispose(); }
-        }
     }
 }
