@@ -6,6 +6,8 @@ using Site_Installer;
 using Site_Installer.Repeater;
 using Xunit;
 
+using static Tests.Screen;
+
 namespace Tests
 {
     /// <summary>
@@ -36,16 +38,6 @@ namespace Tests
             public int Count(string sql, params object[] values) { return Convert.ToInt32(File.Scalar(sql, values)); }
 
             public void Dispose() { File.Dispose(); }
-        }
-
-        private static T F<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static void Call(object o, string name)
-        {
-            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
         }
 
         /// <summary>Selects the node with this text in the fan controller's tree and returns the editor it opens.</summary>

@@ -14,6 +14,8 @@ using Site_Installer.LoopCalc;
 using Xunit;
 using Database = Lorletor.Utils.Database;
 
+using static Tests.Screen;
+
 namespace Tests
 {
     /// <summary>
@@ -80,12 +82,6 @@ namespace Tests
 
         private int Int(string sql, params object[] values) => Convert.ToInt32(mSite.Scalar(sql, values));
 
-        private static T Get<T>(object o, string field) =>
-            (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-        private static void Call(object o, string method, params object[] args) =>
-            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-
         /// <summary>The tab opened again on the same site, as the panel screen does each time.</summary>
         private PnlLoopCalc Reopened()
         {
@@ -94,7 +90,7 @@ namespace Tests
             return calc;
         }
 
-        private T Ctl<T>(string name) => Get<T>(mCalc, name);
+        private T Ctl<T>(string name) => F<T>(mCalc, name);
 
         private PnlLoopStats Loop(int number) => mCalc.LoopStats.Single(s => s.LoopSettings.Number == number);
 
@@ -219,8 +215,8 @@ namespace Tests
         private static void AddSpur(DlgZMU dlg)
         {
             Call(dlg, "btAdd_Click", null, EventArgs.Empty);
-            Edit(Get<DataGridView>(dlg, "dgvProducts"), dlg, "dgvProducts_CellEndEdit", 0, "colQty", "3");
-            Get<NumericUpDown>(dlg, "numSpurLength").Value = 100;
+            Edit(F<DataGridView>(dlg, "dgvProducts"), dlg, "dgvProducts_CellEndEdit", 0, "colQty", "3");
+            F<NumericUpDown>(dlg, "numSpurLength").Value = 100;
         }
 
         [Fact]
@@ -240,7 +236,7 @@ namespace Tests
         public void EstimatedDevicesAreAddedCountedAndDeleted()
         {
             Ctl<RadioButton>("radEstMode").Checked = true;
-            using (new Modal<DlgAddEstDevice>(d => { ComboBox c = Get<ComboBox>(d, "cbxDevice"); c.SelectedItem = c.Items.Cast<Lorletor.Device>().First(x => x.TypeID == 14); }))
+            using (new Modal<DlgAddEstDevice>(d => { ComboBox c = F<ComboBox>(d, "cbxDevice"); c.SelectedItem = c.Items.Cast<Lorletor.Device>().First(x => x.TypeID == 14); }))
                 Call(mCalc, "btAddEstDevice_Click", null, EventArgs.Empty);
             DataGridView grid = Ctl<DataGridView>("dgvEstDevices");
             Edit(grid, mCalc, "dgvEstDevices_CellEndEdit", 0, "colEstCount", "2");
@@ -270,7 +266,7 @@ namespace Tests
             Exec("INSERT INTO tblEstimatedDevice(LoopID, DeviceType, ProductCode, Config, Amount) VALUES(1, 1, '', '', 1)");
             using (PnlLoopCalc calc = Reopened())
             {
-                DataGridView grid = Get<DataGridView>(calc, "dgvEstDevices");
+                DataGridView grid = F<DataGridView>(calc, "dgvEstDevices");
                 Edit(grid, calc, "dgvEstDevices_CellEndEdit", 0, "colEstCount", typed);
 
                 Assert.Equal(kept, grid.Rows[0].Cells["colEstCount"].Value);
@@ -306,9 +302,9 @@ namespace Tests
         [Fact]
         public void ConventionalSoundersAndAuxBoardsCountInThePanelTotals()
         {
-            using (new Modal<DlgConvSounders>(d => { Call(d, "btAdd_Click", null, EventArgs.Empty); Edit(Get<DataGridView>(d, "dgvProducts"), d, "dgvProducts_CellEndEdit", 0, "colQty", "4"); }))
+            using (new Modal<DlgConvSounders>(d => { Call(d, "btAdd_Click", null, EventArgs.Empty); Edit(F<DataGridView>(d, "dgvProducts"), d, "dgvProducts_CellEndEdit", 0, "colQty", "4"); }))
                 Call(mCalc, "btConvSounders_Click", null, EventArgs.Empty);
-            using (new Modal<DlgAuxBoards>(d => { Call(d, "btAdd_Click", null, EventArgs.Empty); Edit(Get<DataGridView>(d, "dgvProducts"), d, "dgvProducts_CellEndEdit", 0, "colQty", "30"); }))
+            using (new Modal<DlgAuxBoards>(d => { Call(d, "btAdd_Click", null, EventArgs.Empty); Edit(F<DataGridView>(d, "dgvProducts"), d, "dgvProducts_CellEndEdit", 0, "colQty", "30"); }))
                 Call(mCalc, "btAuxBoards_Click", null, EventArgs.Empty);
 
             Assert.Equal(4, Int("SELECT Amount FROM tblConvSounderProds WHERE ProductCode = 'CV-SND'"));
@@ -348,7 +344,7 @@ namespace Tests
                 using (TfrmMain main = new TfrmMain(null))
                 {
                     Call(main, "TfrmMain_Load", null, EventArgs.Empty);
-                    Assert.True(Get<ToolStripMenuItem>(main, "viewLoopCalculatorRawDataToolStripMenuItem").Available);
+                    Assert.True(F<ToolStripMenuItem>(main, "viewLoopCalculatorRawDataToolStripMenuItem").Available);
                 }
             }
             finally

@@ -8,6 +8,8 @@ using Site_Installer;
 using Xunit;
 using Settings = Site_Installer.Properties.Settings;
 
+using static Tests.Screen;
+
 namespace Tests
 {
     /// <summary>
@@ -51,29 +53,6 @@ namespace Tests
         }
 
         #region Helpers
-        private static MemberInfo Member(Type t, string name)
-        {
-            for (; t != null; t = t.BaseType)
-            {
-                MemberInfo m = (MemberInfo)t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
-                    ?? t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-                if (m != null) return m;
-            }
-            throw new MissingMemberException(name);
-        }
-
-        /// <summary>A control or other field of a screen.</summary>
-        private static T F<T>(object o, string name) { return (T)((FieldInfo)Member(o.GetType(), name)).GetValue(o); }
-
-        /// <summary>An event handler or other method of a screen, as its control would call it.</summary>
-        private static object Call(object o, string name, params object[] args)
-        {
-            MethodInfo m = (MethodInfo)Member(o.GetType(), name);
-            if (args.Length == 0 && m.GetParameters().Length == 2) args = new object[] { o, EventArgs.Empty };
-            try { return m.Invoke(o, args); }
-            catch (TargetInvocationException e) { throw e.InnerException; }
-        }
-
         private object Db(string sql, params object[] values) { return mSite.Scalar(sql, values); }
 
         private int Count(string sql, params object[] values) { return Convert.ToInt32(mSite.Scalar(sql, values)); }

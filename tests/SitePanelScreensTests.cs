@@ -10,6 +10,8 @@ using Lorletor.Reports;
 using Site_Installer;
 using Xunit;
 
+using static Tests.Screen;
+
 namespace Tests
 {
     /// <summary>
@@ -60,16 +62,6 @@ namespace Tests
         {
             mMain.Dispose();
             mSite.Dispose();
-        }
-
-        static T F<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
-        }
-
-        static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
         }
 
         static void Click(object o, string handler)

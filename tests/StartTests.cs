@@ -14,6 +14,8 @@ using Xunit;
 using SiteDatabase = Lorletor.Panel.ConfigTransfer.UK.Database;
 using TLicenseSecurity = Site_Installer.TLicenseForm.TLicenseSecurity;
 
+using static Tests.Screen;
+
 namespace Tests
 {
     /// <summary>
@@ -47,16 +49,6 @@ namespace Tests
             typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
         }
 
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static void Call(object o, string name, params object[] args)
-        {
-            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-        }
-
         private string NewSite(string name)
         {
             string file = Path.Combine(mDir, name + ".sdf");
@@ -77,10 +69,10 @@ namespace Tests
                     // Tech mode offers the loop calculator's raw data; the German zone view puts
                     // its zone node first under the site.
                     Call(main, "TfrmMain_Load", main, EventArgs.Empty);
-                    Assert.True(Field<ToolStripMenuItem>(main, "viewLoopCalculatorRawDataToolStripMenuItem").Available);
+                    Assert.True(F<ToolStripMenuItem>(main, "viewLoopCalculatorRawDataToolStripMenuItem").Available);
                     using (new MessageBoxes(DialogResult.OK))
                         Call(main, "LoadDB", NewSite("de"));
-                    Assert.IsType<TfrmOverview.SIDEZoneParent>(Field<TfrmOverview>(main, "frmTree").SelectedNode.Nodes[0]);
+                    Assert.IsType<TfrmOverview.SIDEZoneParent>(F<TfrmOverview>(main, "frmTree").SelectedNode.Nodes[0]);
                 }
                 // A limit that is no number leaves the limit as it was.
                 Main("/sounderlimit", "many", "/edition", TLicenseSecurity.Edition.ToString());
@@ -147,9 +139,9 @@ namespace Tests
             using (TfrmMain main = new TfrmMain(null))
             {
                 Call(main, "TfrmMain_Load", main, EventArgs.Empty);
-                Assert.False(Field<ToolStripMenuItem>(main, "viewLoopCalculatorRawDataToolStripMenuItem").Available);
-                Assert.False(Field<ToolStripMenuItem>(main, "tsiView").Enabled);
-                Assert.False(Field<ToolStripMenuItem>(main, "tsiRecent").Enabled);
+                Assert.False(F<ToolStripMenuItem>(main, "viewLoopCalculatorRawDataToolStripMenuItem").Available);
+                Assert.False(F<ToolStripMenuItem>(main, "tsiView").Enabled);
+                Assert.False(F<ToolStripMenuItem>(main, "tsiRecent").Enabled);
 
                 using (var boxes = new MessageBoxes(DialogResult.OK))
                 {
@@ -159,8 +151,8 @@ namespace Tests
 
                 Assert.StartsWith(Application.ProductName + " - [" + file + "]", main.Text);
                 foreach (string item in new[] { "tsiView", "tsiReport", "tsiGetConfig", "tsiSetConfig", "tsiResolveZoneNameConflicts", "tsiRecent" })
-                    Assert.True(Field<ToolStripMenuItem>(main, item).Enabled, item);
-                TfrmOverview.SITreeNode site = Field<TfrmOverview>(main, "frmTree").SelectedNode;
+                    Assert.True(F<ToolStripMenuItem>(main, item).Enabled, item);
+                TfrmOverview.SITreeNode site = F<TfrmOverview>(main, "frmTree").SelectedNode;
                 Assert.IsType<TfrmOverview.SISiteNode>(site);
                 Assert.Empty(site.Nodes);
                 Assert.Equal(new[] { file }, Settings.Default.MRU.Cast<string>());
@@ -182,13 +174,13 @@ namespace Tests
                 Assert.Equal(new[] { files[5], files[4], files[3], files[2], files[1] }, Settings.Default.MRU.Cast<string>());
 
                 // Opening one from the Recent menu moves it to the front, keeping a copy beside it.
-                ToolStripItemCollection recent = Field<ToolStripMenuItem>(main, "tsiRecent").DropDownItems;
+                ToolStripItemCollection recent = F<ToolStripMenuItem>(main, "tsiRecent").DropDownItems;
                 Assert.Equal("&3 " + files[3], recent[2].Text);
                 using (new MessageBoxes(DialogResult.OK))
                     Call(main, "mruToolStripMenuItem_Click", recent[2], EventArgs.Empty);
                 Assert.Equal(new[] { files[3], files[5], files[4], files[2], files[1] }, Settings.Default.MRU.Cast<string>());
                 Assert.True(File.Exists(Path.ChangeExtension(files[3], ".old")));
-                Assert.Equal("&1 " + files[3], Field<ToolStripMenuItem>(main, "tsiRecent").DropDownItems[0].Text);
+                Assert.Equal("&1 " + files[3], F<ToolStripMenuItem>(main, "tsiRecent").DropDownItems[0].Text);
             }
         }
 
@@ -223,7 +215,7 @@ namespace Tests
         {
             key = TLicenseSecurity.RemoveInvalidChars(key);
             for (int i = 0; i < 4; i++)
-                Field<TextBox>(form, "tbxCS" + (i + 1)).Text = key.Substring(i * 5, 5);
+                F<TextBox>(form, "tbxCS" + (i + 1)).Text = key.Substring(i * 5, 5);
         }
 
         [Fact]
@@ -233,14 +225,14 @@ namespace Tests
             using (TLicenseForm form = new TLicenseForm())
             {
                 Call(form, "TLicenseForm_Load", form, EventArgs.Empty);
-                string code = Field<Label>(form, "lblCode").Text;
+                string code = F<Label>(form, "lblCode").Text;
                 Assert.Matches("^A[0-9A-F]{4} - [0-9A-F]{5} - [0-9A-F]{5} - [0-9A-F]{5}$", code);
                 // The request code is this machine's key expired yesterday: it decodes, and is refused.
                 Assert.False(TLicenseSecurity.ValidProductLicenseKey(code, 1, Version));
                 Assert.Equal(DateTime.Today, TLicenseSecurity.LastKnownExpireTime.Date);
                 // The request code typed in as the key is cleared.
                 Enter(form, code);
-                Assert.Equal("", Field<TextBox>(form, "tbxCS4").Text);
+                Assert.Equal("", F<TextBox>(form, "tbxCS4").Text);
 
                 // With a wrong checksum it no longer decodes; typed in, it is refused and not stored.
                 string key = TLicenseSecurity.RemoveInvalidChars(code);
@@ -248,8 +240,8 @@ namespace Tests
                 Assert.False(TLicenseSecurity.ValidProductLicenseKey(key, 1, Version));
                 Assert.Equal(DateTime.Today.AddDays(-1), TLicenseSecurity.LastKnownExpireTime.Date);
                 Enter(form, key);
-                Assert.Equal(key.Substring(15, 5), Field<TextBox>(form, "tbxCS4").Text);
-                Assert.NotEqual(Resources.LicenseValid, Field<Label>(form, "lblLicense").Text);
+                Assert.Equal(key.Substring(15, 5), F<TextBox>(form, "tbxCS4").Text);
+                Assert.NotEqual(Resources.LicenseValid, F<Label>(form, "lblLicense").Text);
                 Assert.Equal(stored, Registry.GetValue(LicenceKeyRoot, "LicenseKey", null));
             }
         }
