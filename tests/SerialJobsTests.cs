@@ -114,10 +114,9 @@ namespace Tests
             using (var f = new TfrmAddPanel())
             {
                 f.Show(); // its Load lists the free addresses
-                var types = (ListView)typeof(TfrmAddPanel).GetField("lvwPanelType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-                types.Items.Cast<ListViewItem>().First(i => i.Text == "DF6000").Selected = true;
-                ((TextBox)typeof(TfrmAddPanel).GetField("tbxName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Main";
-                typeof(TfrmAddPanel).GetMethod("butOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+                Screen.F<ListView>(f, "lvwPanelType").Items.Cast<ListViewItem>().First(i => i.Text == "DF6000").Selected = true;
+                Screen.F<TextBox>(f, "tbxName").Text = "Main";
+                Screen.Call(f, "butOK_Click");
                 id = f.AddedPanelID;
             }
             int loopId = Count("SELECT MIN(LoopID) FROM tblLoop WHERE PanelID = ?", id);
