@@ -98,6 +98,36 @@ namespace Tests
             }
         }
 
+        [Theory]
+        [InlineData("ByLoop", "Loop Details: Panel 3 Main, Loop 1, Devices: 2")]
+        [InlineData("BySite", "Zone Settings: Zone No 101, Devices: 1")]
+        [InlineData("CGVision", "Loop Details: Loop 1, Devices: 2")]
+        public void OperatingDetailsListEachDevicesInputsAndOutputs(string name, string heading)
+        {
+            using (IDbConnection db = NewSite())
+            using (TfrmReport frm = Dialog(new TfrmReport(), name))
+            {
+                // The hall detector's input isolates zones 2 and 3, its output has a global stage and a
+                // pulsing stage allocated to address 2 and the delay.
+                Exec(db, "INSERT INTO tblZonedDeviceInputs(ZonedDeviceID, InputIndex, InputTriggerActionID, DayNight, NonLatching) VALUES(1, 1, 4, 1, 0)");
+                Exec(db, "INSERT INTO tblIsolateZoneDevice(ZonedDeviceInputID, AddressZone) VALUES(1, 2)");
+                Exec(db, "INSERT INTO tblIsolateZoneDevice(ZonedDeviceInputID, AddressZone) VALUES(1, 3)");
+                Exec(db, "INSERT INTO tblDeviceOutputs(ZonedDeviceID, OutputIndex) VALUES(1, 1)");
+                Exec(db, "INSERT INTO tblZonedDeviceStages(DeviceOutputID, Stage) VALUES(1, 1)");
+                Exec(db, "INSERT INTO tblZonedDeviceStages(DeviceOutputID, Stage, Continuous, Pulsing, DelayValue, DoubleKnock, Address, [Global]) VALUES(1, 2, 0, 1, 30, 1, 1, 0)");
+                Exec(db, "INSERT INTO tblAllocatedDeviceList(ZonedDeviceStageID, AddressZonePanel) VALUES(2, 2)");
+                Exec(db, "INSERT INTO tblAllocatedDeviceList(ZonedDeviceStageID, AddressZonePanel) VALUES(2, 251)");
+
+                string html = Build(frm, db);
+                Assert.Contains(heading, html);
+                Assert.Contains("<td>1: Isolate Zones</td>", html);
+                Assert.Contains("<td>102, 103</td>", html);
+                Assert.Contains("<td>Global</td>", html);
+                Assert.Contains("<td>Allocated: Address 2, Delay</td>", html);
+                Assert.Contains("<td>Pulsing</td>", html);
+            }
+        }
+
         [Fact]
         public void LoopCalculationReportShowsTheCalculatedLoops()
         {
