@@ -225,18 +225,24 @@ namespace Tests
             }
             Assert.Equal(zone3, Convert.ToInt32(Db("SELECT ZoneID FROM tblZonedDevice WHERE ZonedDeviceID = ?", mStairs)));
 
-            // Stairs, now empty, deleted.
-            using (TfrmDeleteZone del = new TfrmDeleteZone(1))
-            {
-                del.Show();
-                DataGridView grid = F<DataGridView>(del, "dgvZone");
-                grid.ClearSelection();
-                grid.Rows[1].Selected = true;
-                Call(del, "butOk_Click");
-            }
-            Assert.Equal(0, Count("SELECT COUNT(*) FROM tblZone WHERE Number = 2"));
-            // Shown again: the loop view's zone buttons and the kitchen's tile.
+            // Stairs, now empty, chosen in the loop view's Delete zone: kept when the question is
+            // answered No, deleted on Yes.
             TfrmLpDetails v = LoopView(zone3);
+            foreach (DialogResult answer in new[] { DialogResult.No, DialogResult.Yes })
+                using (new Modal<TfrmDeleteZone>(f =>
+                {
+                    DataGridView grid = F<DataGridView>(f, "dgvZone");
+                    grid.ClearSelection();
+                    grid.Rows[1].Selected = true;
+                    F<Button>(f, "butOk").PerformClick();
+                }))
+                using (new MessageBoxes(answer))
+                {
+                    Call(v, "butDeleteZone_Click");
+                    Assert.Equal(answer == DialogResult.No ? 1 : 0, Count("SELECT COUNT(*) FROM tblZone WHERE Number = 2"));
+                }
+            // Shown again: the loop view's zone buttons and the kitchen's tile.
+            v = LoopView(zone3);
             Assert.True(F<Button>(v, "butChangeZone").Enabled);
             Assert.IsType<LoopAddressDevice>(Tile(v, 9));
         }

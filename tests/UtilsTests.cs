@@ -190,10 +190,11 @@ namespace Tests
             Assert.False(rx.RxAck());
         }
 
+        /// <summary>Answers packets that begin 0x02; others it takes without an answer.</summary>
         class Echoer : ByteStuffDaemon
         {
             public byte[] Got;
-            public override void ProcessPacket(byte[] packet) { Got = packet; SendPacket(new byte[] { 0x10, 0x99 }); }
+            public override void ProcessPacket(byte[] packet) { Got = packet; if (packet[0] == 0x02) SendPacket(new byte[] { 0x10, 0x99 }); }
             public override bool QueueEmptyShallIExit() { return true; }
         }
 
@@ -203,17 +204,23 @@ namespace Tests
             using (var far = new Pty())
             {
                 var daemon = new Echoer();
-                var run = new Thread(() => daemon.Run(far.PortName, 38400));
+                Exception failed = null;
+                var run = new Thread(() => { try { daemon.Run(far.PortName, 38400); } catch (Exception e) { failed = e; } });
                 run.Start();
                 var stuff = new ByteStuff();
-                stuff.EncodePacket(new byte[] { 0x02, 0x41 });
                 far.WaitOpened();
+                // A packet with no answer: acknowledged, and the daemon goes on.
+                stuff.EncodePacket(new byte[] { 0x06, 0x41 });
+                far.Write(stuff.GetTxPacket());
+                Assert.Equal(stuff.GetAckPacket(), far.Read(3));
+                stuff.EncodePacket(new byte[] { 0x02, 0x41 });
                 far.Write(stuff.GetTxPacket());
                 Assert.Equal(stuff.GetAckPacket(), far.Read(3));
                 stuff.EncodePacket(new byte[] { 0x10, 0x99 });
                 Assert.Equal(stuff.GetTxPacket(), far.Read(stuff.GetTxPacket().Length));
                 far.Write(stuff.GetAckPacket());
                 Assert.True(run.Join(5000));
+                Assert.Null(failed);
                 Assert.Equal(new byte[] { 0x02, 0x41 }, daemon.Got);
             }
         }

@@ -52,7 +52,8 @@ namespace Lorletor.Utils
 
                         // Now that we are done receiving, we can send the next packet
                         // in queue (if any)
-                        SendNext(port);
+                        if (txQueue.Count > 0)
+                            SendNext(port);
                     }
                     else if (bytestuff.RxAck())
                     {

@@ -90,7 +90,6 @@ namespace Site_Installer
             this.butOk.FlatStyle = global::Site_Installer.Properties.Settings.Default.ButtonFlatStyle;
             this.butOk.Name = "butOk";
             this.butOk.UseVisualStyleBackColor = true;
-            this.butOk.Click += new System.EventHandler(this.butOk_Click);
             // 
             // tableLayoutPanel1
             // 

@@ -79,10 +79,5 @@ namespace Site_Installer
                 }
             }
         }
-
-        private void butOk_Click(object sender, EventArgs e)
-        {
-            RemoveSelectedZones();
-        }
     }
 }

@@ -749,6 +749,7 @@ namespace Site_Installer
         if (f.ShowDialog() == DialogResult.OK)
           if (MessageBox.Show(Site_Installer.Properties.Resources.AreYouSure, Site_Installer.Properties.Resources.DeleteZone, MessageBoxButtons.YesNo) == DialogResult.Yes)
           {
+            f.RemoveSelectedZones();
             frm_tree.RefreshTreeGoto<TfrmOverview.SILoopNode>(loop_id);
             int z = zonesOnLoop();
             butDeleteZone.Enabled = z > 0;
