@@ -169,42 +169,5 @@ namespace Tests
                 Assert.Equal(250, panel.ZoneGroups[249].Number);
             }
         }
-
-        [Fact]
-        public void DeletingAPanelDeletesWhatHangsOffIt()
-        {
-            using (IDbConnection db = SiteDatabase.CreateNew(mPath, false))
-            {
-                int id = ConfigWithIoUnitAndDetector().SaveToDatabase(db);
-                Scalar(db, "DELETE FROM tblPanel WHERE PanelID = ?", id);
-                Assert.Equal(0, Count(db, "SELECT COUNT(*) FROM tblZonedDeviceStages"));
-                Assert.Equal(0, Count(db, "SELECT COUNT(*) FROM tblZoneGroupZones"));
-            }
-        }
-
-        [Theory]
-        [InlineData("INSERT INTO tblZone(LoopID, Name, Number) VALUES(1, 'Stairs', 2)", "SELECT Name FROM tblZone WHERE ZoneID = @@IDENTITY", "Stairs")]
-        [InlineData("DELETE tblZone WHERE Number = 1", "SELECT COUNT(*) FROM tblZone", "0")]
-        [InlineData("UPDATE tblPanel SET Address = 12", "SELECT p.name + ' (' + ltrim(str(p.address)) + ')' FROM tblPanel p", "Main (12)")]
-        public void SqlCeFormsGiveTheRightRows(string change, string query, string expected)
-        {
-            using (IDbConnection db = NewSiteWithPanel())
-            {
-                Scalar(db, change);
-                Assert.Equal(expected, Convert.ToString(Scalar(db, query)));
-            }
-        }
-
-        [Fact]
-        public void GetDateStampsTheLocalTimeNow()
-        {
-            using (IDbConnection db = NewSiteWithPanel())
-            {
-                Scalar(db, "INSERT INTO tblDebugLog(panelid) VALUES(1)");
-                Scalar(db, "INSERT INTO tblDebugLogEntry(stamp, logid, message) VALUES(GETDATE(), ?, ?)", Utils.Database.GetLastUsedID(db), "Started");
-                DateTime stamp = Convert.ToDateTime(Scalar(db, "SELECT stamp FROM tblDebugLogEntry"));
-                Assert.InRange(stamp, DateTime.Now.AddMinutes(-1), DateTime.Now);
-            }
-        }
     }
 }

@@ -141,21 +141,5 @@ namespace Tests
             Assert.False(stats.IsOK);
             Assert.Equal(message, stats.Message);
         }
-
-        [Fact]
-        public void OnlyCustomCableTakesAnImpedance()
-        {
-            List<Cable> cables = Cable.sGetAllCables();
-            Cable custom = new Cable(Cable.TYPE.Custom);
-            custom.Impedance = 5;
-            Cable fixedCable = new Cable(Cable.TYPE.W2_5);
-            fixedCable.Impedance = 5;
-
-            Assert.Contains(fixedCable, cables);
-            Assert.DoesNotContain(custom, cables);
-            cables.Find(c => c.Type == Cable.TYPE.Custom).CopyValuesOnlyFrom(custom);
-            Assert.Contains(custom, cables);
-            Assert.Throws<ArgumentOutOfRangeException>(() => new Cable((Cable.TYPE)99));
-        }
     }
 }

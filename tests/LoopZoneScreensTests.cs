@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -183,7 +184,13 @@ namespace Tests
         [Fact]
         public void DeviceHint_ShowsTheHoveredDevice()
         {
-            using (TfrmLpDeviceHint hint = new TfrmLpDeviceHint(mTree, mStairs))
+            // The mouse rests on the Stairs detector's tile and the hint timer ticks.
+            TfrmLpDetails v = LoopView(2);
+            Panel grid = F<Panel>(v, "grdDevice");
+            Point over = Tile(v, 9).Location + new Size(2, 2);
+            Call(v, "grdDevice_MouseMove", grid, new MouseEventArgs(MouseButtons.None, 0, over.X, over.Y, 0));
+            Call(v, "tmrHint_Tick");
+            using (TfrmLpDeviceHint hint = F<TfrmLpDeviceHint>(v, "hint"))
             {
                 Assert.Equal("Stairs optical", F<Label>(hint, "lblText").Text);
                 Assert.Contains("Stairs", F<Label>(hint, "lblZone").Text);
@@ -333,17 +340,21 @@ namespace Tests
         [Fact]
         public void Pava_ListsAlertAndEvacuateOutputsWithTheirStages()
         {
-            using (PAVA frm = new PAVA(1, mVoice))
+            // The voice annunciator's menu entry in the loop view.
+            TfrmLpDetails v = LoopView(1);
+            Select(v, 6);
+            string[] names = null;
+            using (new Modal<ConfigCheckResults>(f => f.DialogResult = DialogResult.OK))
+            using (new Modal<PAVA>(frm =>
             {
-                frm.Show();
                 ComboBox outputs = F<ComboBox>(frm, "lstOutput");
-                Assert.Equal(new[] { "PAVA alert", "PAVA evacuate" }, outputs.Items.Cast<object>().Select(outputs.GetItemText).ToArray());
+                names = outputs.Items.Cast<object>().Select(outputs.GetItemText).ToArray();
                 outputs.SelectedIndex = 1;
                 DeviceOutput output = F<DeviceOutput>(frm, "deviceOutput");
                 F<NumericUpDown>(output, "numStages").Value = 2;
-                using (new Modal<ConfigCheckResults>(f => f.DialogResult = DialogResult.OK))
-                    frm.Close();
-            }
+            }))
+                Call(v, "mnuPAVAOutput_Click");
+            Assert.Equal(new[] { "PAVA alert", "PAVA evacuate" }, names);
             Assert.Equal(2, Count("SELECT COUNT(*) FROM tblZonedDeviceStages s, tblDeviceOutputs o WHERE s.DeviceOutputID = o.DeviceOutputID AND o.ZonedDeviceID = ? AND o.OutputIndex = 2", mVoice));
         }
 

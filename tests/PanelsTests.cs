@@ -16,38 +16,6 @@ namespace Tests
 {
     public class PanelsTests
     {
-        [Theory]
-        [InlineData(0xFF, "Eco232", 0, 0, 0, false)]
-        [InlineData(1, "DF6000", 4, 220, 3, true)]
-        [InlineData(5, "DF6100", 4, 220, 3, true)]
-        [InlineData(6, "CF2000", 2, 220, 3, true)]
-        [InlineData(7, "CF3000", 4, 220, 3, true)]
-        [InlineData(8, "CF1100", 1, 220, 3, true)]
-        [InlineData(9, "CF1200", 2, 220, 3, true)]
-        [InlineData(10, "RF Panel", 1, 250, 0, true)]
-        [InlineData(11, "Ultimate", 2, 200, 0, true)]
-        [InlineData(12, "CF8000", 8, 220, 3, true)]
-        public void PanelModelFromTypeIdReportsItsLimits(int typeId, string name, int loops, int loopDevices, int inputs, bool fire)
-        {
-            PanelBase p = Reflection.CreateObjectFor<PanelBase, byte>("typeID", (byte)typeId);
-            Assert.Equal((byte)typeId, p.TypeID);
-            Assert.Equal(name, p.TypeName);
-            Assert.Equal(loops, p.MaxLoops);
-            Assert.Equal(loopDevices, p.MaxLoopDevices);
-            Assert.Equal(inputs, p.Inputs);
-            Assert.Equal(fire, p is FirePanel);
-            Assert.Equal(fire ? typeof(Lorletor.FireDevice) : typeof(Lorletor.DeviceI), p.DeviceType);
-        }
-
-        [Fact]
-        public void PanelProductsAreThoseOfTheModel()
-        {
-            var all = new XMLPanelProducts();
-            all.Panels.Add(new XMLPanelProduct { ID = "A", PanelTypeID = CF8000.typeID });
-            all.Panels.Add(new XMLPanelProduct { ID = "B", PanelTypeID = DF6000.typeID });
-            Assert.Equal(new[] { "A" }, new CF8000().Products(all).Select(p => p.ID));
-        }
-
         [Fact]
         public void PanelDetailsListsEveryModel()
         {

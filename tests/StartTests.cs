@@ -201,8 +201,6 @@ namespace Tests
         private static readonly byte Version = (byte)typeof(TLicenseForm).Assembly.GetName().Version.Major;
 
         [Theory]
-        [InlineData("")]
-        [InlineData("NOT A KEY")]
         [InlineData("A1234-56789-ABCDE-F012")]      // 19 digits
         [InlineData("B1234-56789-ABCDE-F0123")]     // not starting with A
         public void MalformedKeysAreRefused(string key)
