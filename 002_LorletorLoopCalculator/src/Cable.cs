@@ -41,9 +41,19 @@ namespace Lorletor.LoopCalculator
             }
         }
 
+        /// <summary>
+        /// Parameterless constructor for XmlSerializer, which then sets Type and Impedance.
+        /// </summary>
+        public Cable() : this(TYPE.W2_5)
+        { }
+
+        /// <summary>
+        /// Setting the type also takes that type's impedance.
+        /// </summary>
         public TYPE Type
         {
             get { return mType; }
+            set { mType = value; mImpedance = new Cable(value).mImpedance; }
         }
 
         /// <summary>

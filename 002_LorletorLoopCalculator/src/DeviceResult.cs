@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 
 namespace Lorletor.LoopCalculator
 {
@@ -9,6 +10,7 @@ namespace Lorletor.LoopCalculator
     /// </summary>
     public class DeviceResult : ICloneable
     {
+        [XmlIgnore]
         public Device Device;
 
         public decimal VoltageDropIdle;
@@ -19,6 +21,10 @@ namespace Lorletor.LoopCalculator
 
         public decimal CurrentIdle;
         public decimal CurrentAlarm;
+
+        public DeviceResult()
+        {
+        }
 
         /// <summary>
         /// Only the currents are set here. The four voltage drops start at zero until they are
@@ -50,9 +56,9 @@ namespace Lorletor.LoopCalculator
 
         public override int GetHashCode()
         {
-            int hash = base.GetHashCode();
+            // Device is left out: its hash takes this result's, and Equals compares it by reference.
+            int hash = 0;
 
-            hash ^= Device.GetHashCode();
             hash ^= VoltageDropIdle.GetHashCode();
             hash ^= VoltageDropAlarm.GetHashCode();
             hash ^= SpurVoltageDropIdle.GetHashCode();
