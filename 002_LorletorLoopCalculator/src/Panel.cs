@@ -77,11 +77,11 @@ namespace Lorletor.LoopCalculator
 
         public override int GetHashCode()
         {
-            int hash = base.GetHashCode();
+            int hash = 0;
 
             hash ^= Name.GetHashCode();
             hash ^= Type.GetHashCode();
-            hash ^= Loops.GetHashCode();
+            hash ^= Loops.Count.GetHashCode();
             hash ^= MaxBatteryPower.GetHashCode();
             hash ^= AmpsRequirementStandby.GetHashCode();
             hash ^= AmpsRequirementAlarm.GetHashCode();
@@ -90,8 +90,8 @@ namespace Lorletor.LoopCalculator
             hash ^= BatteryCapacity.GetHashCode();
             hash ^= BatteryStandbyTimeHours.GetHashCode();
             hash ^= BatteryAlarmTimeMins.GetHashCode();
-            hash ^= ConvSounders.GetHashCode();
-            hash ^= AuxBoards.GetHashCode();
+            hash ^= ConvSounders.Count.GetHashCode();
+            hash ^= AuxBoards.Count.GetHashCode();
             hash ^= MaxConvSoundersOutputs.GetHashCode();
             hash ^= MaxLoopLength.GetHashCode();
 
