@@ -121,6 +121,7 @@ namespace Lorletor.Panel.ConfigTransfer.UK
         /// <returns></returns>
         public override int GetBytes(char[] chars, int charIndex, int charCount, byte[] bytes, int byteIndex)
         {
+            int startByteIndex = byteIndex;
             for (int i = charIndex; i < (charIndex + charCount); i++)
             {
                 // Characters with no mapping are written as a single 0x3f question mark, so text
@@ -139,8 +140,8 @@ namespace Lorletor.Panel.ConfigTransfer.UK
                 }
             }
 
-            // This returns the number of characters consumed, not the number of bytes written.
-            return charCount;
+            // This returns the number of bytes written.
+            return byteIndex - startByteIndex;
 
         }
 
