@@ -42,7 +42,7 @@ namespace Lorletor.Panel.UK.Firmware {
 			int numBlanks = 0;
 			// A row ends after v_maxDataBytes bytes or at the v_maxBlanks-th 0xFF; the blanks
 			// before it stay in the row.
-			while (dataBytes < v_maxDataBytes) {
+			while ((dataBytes < v_maxDataBytes) && (m_offset < m_data.BufferSize)) {
 				if (m_data.Buffer[m_offset] == 0xFF) {
 					numBlanks++;
 
