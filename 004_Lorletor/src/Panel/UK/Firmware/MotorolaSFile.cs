@@ -401,7 +401,7 @@ namespace Lorletor.Panel.UK.Firmware
           batchBytes += 3;
           sw.Write(batchBytes.ToString("X2"));
           // Write the address (after has written "S1X")
-          sw.Write(address.ToString("X4"));
+          sw.Write((address & 0xFFFF).ToString("X4"));
           // Write the data.
           sw.Write(dataBuffer);
           //Calculate the final checksum.
@@ -419,11 +419,11 @@ namespace Lorletor.Panel.UK.Firmware
           ii++;
         }
       }
-      // Write the execution start block batchLen is 4.
-      batchBytes = 4;
+      // Write the execution start block batchLen is 3.
+      batchBytes = 3;
       sw.Write("S9");
       sw.Write(batchBytes.ToString("X2"));
-      sw.Write(m_executionStart.ToString("X4"));
+      sw.Write((m_executionStart & 0xFFFF).ToString("X4"));
       checkSum = batchBytes;
       checkSum += (byte)(m_executionStart);
       checkSum += (byte)(m_executionStart >> 8);
