@@ -366,8 +366,11 @@ namespace Lorletor.Utils
                 {
 					try
 					{
-						// Wait for the handshake OK forever, ignoring timeouts and any other byte.
-						if (readResponse() == Response.OK)
+						// Wait for the handshake OK, ignoring timeouts and any other byte until the stream ends.
+						Response first = readResponse();
+						if ((int)first == -1)
+							throw new EndOfStreamException();
+						if (first == Response.OK)
 						{
 							writeResponse(Response.OK);
 							break;
