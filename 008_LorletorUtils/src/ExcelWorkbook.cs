@@ -108,10 +108,10 @@ namespace Lorletor.Utils {
 
 			[XmlAttribute("Width", Namespace = "urn:schemas-microsoft-com:office:spreadsheet", Form = System.Xml.Schema.XmlSchemaForm.Qualified)]
 			public string _width {
-				get { return Width == null ? null : Width.ToString(); }
-				// decimal.Parse follows the current culture, so a file written with a comma
-				// decimal separator reads differently on another culture.
-				set { Width = value == null ? (decimal?)null : decimal.Parse(value); }
+				get { return Width == null ? null : Width.Value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
+				// The width is written and read with the invariant culture, so the file reads
+				// the same on every culture.
+				set { Width = value == null ? (decimal?)null : decimal.Parse(value, System.Globalization.CultureInfo.InvariantCulture); }
 			}
 			[XmlIgnore]
 			public decimal? Width;
