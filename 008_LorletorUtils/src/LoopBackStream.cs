@@ -49,9 +49,9 @@ namespace Lorletor.Utils {
 			}
 
 			public override int Read(byte[] buffer, int offset, int count) {
-				// Only bytes already queued are read, so a call returns at once with 0 when
-				// nothing is waiting instead of blocking.
-				lock (readBuf) count = Math.Min(count, readBuf.Count);
+				// Only bytes already queued are read, but when nothing is waiting the call
+				// blocks for at least one byte.
+				lock (readBuf) count = Math.Min(count, Math.Max(readBuf.Count, 1));
 				int i = 0;
 				// A timed-out wait ends the loop early, and the count of bytes actually copied is
 				// returned.
