@@ -120,7 +120,7 @@ namespace Site_Installer
         }
 
         /// <summary>
-        /// SerialPort raises this on a worker thread, so the grid is updated through Invoke. Any
+        /// SerialPort raises this on a worker thread, so the grid is updated through BeginInvoke. Any
         /// failure drops that line and logging carries on. Blank lines are never stored.
         /// </summary>
         private void sp_DataReceived(object sender, SerialDataReceivedEventArgs e)
@@ -130,13 +130,14 @@ namespace Site_Installer
                 string entry = sp.ReadLine().Trim();
                 if (entry.Length > 0)
                 {
+                    insLogEntry.Parameters.Clear();
                     Database.AddParameter(insLogEntry, "lid", this.logID);
                     Database.AddParameter(insLogEntry, "msg", entry);
                     insLogEntry.ExecuteNonQuery();
                     // The positional parameters are added fresh for each line. Without clearing,
                     // they would pile up on the reused command.
                     insLogEntry.Parameters.Clear();
-                    this.gridLog.Invoke((MethodInvoker)delegate() { this.logToWindow(entry); });
+                    this.gridLog.BeginInvoke((MethodInvoker)delegate() { this.logToWindow(entry); });
                 }
             }
             catch
