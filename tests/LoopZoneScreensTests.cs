@@ -335,6 +335,15 @@ namespace Tests
                 Assert.True(F<DeviceStage>(output, "stage2").TriggerByZone);
                 Assert.True(F<DeviceStage>(output, "stage1").Pulsing);
             }
+
+            // A count raised from one straight to three adds stages 2 and 3.
+            using (frmDeviceOutput frm = new frmDeviceOutput(1, mSounder, DeviceI.Sounder.DeviceID))
+            {
+                DeviceOutput output = F<DeviceOutput>(frm, "deviceOutput");
+                F<NumericUpDown>(output, "numStages").Value = 3;
+                Assert.True(F<DeviceStage>(output, "stage2").Enabled);
+                Assert.Equal(3, Count("SELECT COUNT(*) FROM tblZonedDeviceStages s, tblDeviceOutputs o WHERE s.DeviceOutputID = o.DeviceOutputID AND o.ZonedDeviceID = ?", mSounder));
+            }
         }
 
         [Fact]

@@ -163,7 +163,7 @@ namespace Site_Installer
 					AND do.deviceoutputid = s.deviceoutputid
 					ORDER BY stage";
                 cmd.Parameters.Add(TSite.CreateParameter(cmd, "doid", deviceOutputID));
-                IDataReader r = cmd.ExecuteReader();
+                using (IDataReader r = cmd.ExecuteReader())
                 while (r.Read())
                 {
                     int stageNo = r.GetInt32(0);
@@ -187,8 +187,16 @@ namespace Site_Installer
                     // every stage row of the output.
                     if (stageNo == 1)
                     {
-                        chkT1T2Dependent.Checked = r.GetBoolean(12);
-                        chkExcludeFromEvac.Checked = r.GetBoolean(13);
+                        ignoreT1T2Changes = true;
+                        try
+                        {
+                            chkT1T2Dependent.Checked = r.GetBoolean(12);
+                            chkExcludeFromEvac.Checked = r.GetBoolean(13);
+                        }
+                        finally
+                        {
+                            ignoreT1T2Changes = false;
+                        }
                     }
                     stg.ZonedDeviceID = r.GetInt32(10);
                     this.currentStages = r.GetInt32(0);
@@ -202,12 +210,13 @@ namespace Site_Installer
 
         private void numStages_ValueChanged(object sender, EventArgs e)
         {
-            // Growing the count adds one row numbered with the new value. Shrinking deletes every
+            // Growing the count adds one row for each new stage up to the new value. Shrinking deletes every
             // stage above it; for example, going from 3 to 1 removes stages 2 and 3. Both paths
             // end in a reload so the controls match the database.
             if (currentStages < numStages.Value)
             {
                 //add stages
+                for (int s = currentStages + 1; s <= numStages.Value; s++)
                 using (IDbCommand cmd = TSite.DB.CreateCommand())
                 {
                     // The ? markers are positional, so the parameters must be added in column
@@ -232,7 +241,7 @@ namespace Site_Installer
                     cmd.Parameters.Add(TSite.CreateParameter(cmd, "pof", 0)); //off duration
                     cmd.Parameters.Add(TSite.CreateParameter(cmd, "t1t2dep", this.chkT1T2Dependent.Checked));
                     cmd.Parameters.Add(TSite.CreateParameter(cmd, "efe", this.chkExcludeFromEvac.Checked));
-                    cmd.Parameters.Add(TSite.CreateParameter(cmd, "stage", this.numStages.Value));
+                    cmd.Parameters.Add(TSite.CreateParameter(cmd, "stage", s));
                     cmd.ExecuteNonQuery();
                 }
             }
