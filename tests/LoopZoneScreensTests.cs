@@ -547,6 +547,15 @@ namespace Tests
                 Assert.True(stage.TriggerByZone);
                 Assert.Equal(1, Count("SELECT COUNT(*) FROM tblAllocatedDeviceList WHERE ZonedDeviceStageID = ?", stage.ZonedDeviceStageID));
 
+                // Dependency type C needs the zone trigger: No keeps the panel trigger and its panel, unchecked.
+                using (new MessageBoxes(DialogResult.Yes))
+                using (Allocate("1"))
+                    F<RadioButton>(stage, "radTrigPanel").Checked = true;
+                using (new MessageBoxes(DialogResult.No))
+                    F<CheckBox>(stage, "chkDepC").Checked = true;
+                Assert.Equal(new[] { false, true }, new[] { stage.DependencyTypeC, stage.TriggerByPanel });
+                Assert.Equal(1, Count("SELECT COUNT(*) FROM tblAllocatedDeviceList WHERE ZonedDeviceStageID = ?", stage.ZonedDeviceStageID));
+
                 using (new MessageBoxes(DialogResult.Yes))
                     F<RadioButton>(stage, "radTrigGlobal").Checked = true;
                 Assert.Equal(0, Count("SELECT COUNT(*) FROM tblAllocatedDeviceList WHERE ZonedDeviceStageID = ?", stage.ZonedDeviceStageID));

@@ -31,10 +31,15 @@ namespace Site_Installer
         {
             if (chkDepC.Checked)
             {
-                chkDoubleKnock.Checked = false;
                 // This goes through triggerChanged, so it can ask to drop existing allocations and
                 // save separately from the final optionChanged below.
                 radTrigZoneGroup.Checked = true;
+                if (!radTrigZoneGroup.Checked)
+                {
+                    chkDepC.Checked = false;
+                    return;
+                }
+                chkDoubleKnock.Checked = false;
                 numDelay.Value = 0;
             }
 
