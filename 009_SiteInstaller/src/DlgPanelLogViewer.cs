@@ -524,7 +524,7 @@ namespace Site_Installer
             {
                 time = bufTime;
             }
-            if (values.Count == (10))
+            if (values.Count >= (10))
             {
                 this.xAddRow(time, values[2].Text, this.xGetValue(values[3]), this.xGetValue(values[4]), this.xGetValue(values[6]), this.xGetValue(values[5]), values[7].Value, this.xGetValue(values[8]), null, values[9].Text);
             }
