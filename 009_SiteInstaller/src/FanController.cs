@@ -283,7 +283,7 @@ namespace Site_Installer
             {
                 cmd.CommandText = "SELECT fanctrlrid, paneltype, address, password2, password3, text\r\n\t\t\t\t\tFROM tblFanControllerPanel\r\n\t\t\t\t\tWHERE zoneddeviceid = ?\r\n\t\t\t\t\tORDER BY address";
                 cmd.Parameters.Add(TSite.CreateParameter(cmd, "zdid", ZonedDeviceID));
-                IDataReader reader = cmd.ExecuteReader();
+                using (IDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     // A non-empty text column is used as the label. Otherwise the master or slave
@@ -320,7 +320,7 @@ namespace Site_Installer
                 // order.
                 cmd.CommandText = "SELECT c.fanctrlrid, c.fanctrlrchid, c.text, c.channel\r\n\t\t\t\t\tFROM tblFanControllerPanel p, tblFanControllerChannel c\r\n\t\t\t\t\tWHERE p.zoneddeviceid = ?\r\n\t\t\t\t\tAND c.fanctrlrid = p.fanctrlrid\r\n\t\t\t\t\tAND c.channel <= 6\r\n\t\t\t\t\tORDER BY channel";
                 cmd.Parameters.Add(TSite.CreateParameter(cmd, "zdid", ZonedDeviceID));
-                IDataReader reader = cmd.ExecuteReader();
+                using (IDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     foreach (TreeNode node in rootNode.Nodes)
