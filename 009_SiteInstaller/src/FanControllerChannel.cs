@@ -22,6 +22,8 @@ namespace Site_Installer
 		}
 		public int channelID;
 
+		private bool loading;
+
 		public int ChannelNumber;
 
 		public TreeNode component;
@@ -153,7 +155,10 @@ namespace Site_Installer
 					"	WHERE fanctrlrchid = ?";
 				cmd.Parameters.Add(TSite.CreateParameter(cmd, "id", channelID));
 	
-				IDataReader reader = cmd.ExecuteReader();
+				loading = true;
+				try
+				{
+				using (IDataReader reader = cmd.ExecuteReader())
 				// If no row matches, the controls keep their previous values.
 				while (reader.Read())
 				{
@@ -193,6 +198,11 @@ namespace Site_Installer
 
 					ChannelNumber = reader.GetInt32(9);
 				}
+				}
+				finally
+				{
+					loading = false;
+				}
 			}
 		}
 
@@ -223,7 +233,7 @@ namespace Site_Installer
 
 		private void updateDatabase(object sender, EventArgs e)
 		{
-			if (Parent != null)
+			if (Parent != null && !loading)
 			{
 				using (IDbCommand com = TSite.DB.CreateCommand())
 				{
