@@ -288,6 +288,10 @@ namespace Tests
             Click(ifc, "cmsIFC_AddInput_Click");
             IntFanCtrlInput input = F<FlowLayoutPanel>(ifc, "flowInputs").Controls.OfType<IntFanCtrlInput>().Single();
             F<TextBox>(input, "txtLabel").Text = "Car park fan";
+            // At index 12, the last the controller takes, Add input adds no input past it.
+            F<NumericUpDown>(input, "numIdx").Value = 12;
+            Click(ifc, "cmsIFC_AddInput_Click");
+            Assert.Equal(1, Count("SELECT COUNT(*) FROM tblIntegratedFanControllerInputs"));
 
             ifc = F<Control>(OpenPanel(id), "pnlPanelOutputs").Controls.OfType<IntFanCtrl>().Single();
             input = F<FlowLayoutPanel>(ifc, "flowInputs").Controls.OfType<IntFanCtrlInput>().Single();

@@ -84,6 +84,10 @@ namespace Site_Installer {
                 sql.Parameters.Add(TSite.CreateParameter(sql, "ifcid", ifcid));
                 newIdx = Convert.ToInt32(sql.ExecuteScalar());
             }
+            // numIdx only accepts 1 through 12, so no row is added past that range.
+            if (newIdx > 12) {
+                return;
+            }
             using (IDbCommand sql = db.CreateCommand()) {
                 sql.CommandText = @"INSERT INTO tblIntegratedFanControllerInputs(IfcID, InputIndex)
 						VALUES(?, ?)";
