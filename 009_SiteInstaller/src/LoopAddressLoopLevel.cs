@@ -72,6 +72,9 @@ namespace Site_Installer
 			// with the address label behind it and the icon at the back.
 			InitializeComponent();
 			
+            ZoneNumber = zoneno;
+            ZoneBaseAddress = zonebaseaddress;
+
             // Zone numbers count from the base address: zone 1 at base 1 shows 1, and zone 3 at
             // base 10 shows 12.
             lblZoneNo.Text = (zoneno + zonebaseaddress - 1).ToString();
