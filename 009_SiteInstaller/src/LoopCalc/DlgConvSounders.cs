@@ -62,7 +62,7 @@ namespace Site_Installer.LoopCalc
             }
 
             List<SounderProduct> products = new List<SounderProduct>();
-            sGetSounderProducts(mPanel.ID, products);            
+            sGetSounderProducts(mPanel.ID, products, tx);            
             foreach (SounderProduct p in products)
             {
                 xAdd(p.ID, p.ProductCode, p.Amount);
@@ -105,10 +105,14 @@ namespace Site_Installer.LoopCalc
 
         /// <summary>
         /// Inserts a row with the first cached product and quantity 0, then shows it.
-        /// mProductsCache[0] throws when no sounder matches this panel.
+        /// Does nothing when no sounder matches this panel.
         /// </summary>
         private void btAdd_Click(object sender, EventArgs e)
         {
+            if (mProductsCache.Count == 0)
+            {
+                return;
+            }
             int lastUsedID = 0;
             using (IDbCommand cmd = Database.CreateCommand("INSERT INTO tblConvSounderProds(PanelID, ProductCode, Amount)\r\n                  values(?,?,?)", TSite.DB, tx))
             {                
@@ -236,10 +240,16 @@ namespace Site_Installer.LoopCalc
         /// </summary>
         public static void sGetSounderProducts(int panelID, List<SounderProduct> products)
         {
+            sGetSounderProducts(panelID, products, null);
+        }
+
+        private static void sGetSounderProducts(int panelID, List<SounderProduct> products, IDbTransaction tx)
+        {
             products.Clear();
 
             using (IDbCommand cmd = Database.CreateCommand("SELECT ConvSounderID, ProductCode, Amount\r\n\t\t\t\t  FROM tblConvSounderProds\r\n\t\t\t\t  WHERE PanelID = ?\r\n\t\t\t\t  ORDER BY ConvSounderID", TSite.DB))
             {
+                cmd.Transaction = tx;
                 
                 Database.AddParameter(cmd, "id", panelID);
                 using (IDataReader reader = cmd.ExecuteReader())
