@@ -919,7 +919,7 @@ namespace Site_Installer.Repeater
 			IDbTransaction dbTransaction = TSite.DB.BeginTransaction();
 			try
 			{
-				using (IDbCommand dbCommand = Database.CreateCommand("UPDATE tblRepeaterOutputs SET Logic = ? WHERE Channel = ? AND RepeaterID = ?", TSite.DB))
+				using (IDbCommand dbCommand = Database.CreateCommand("UPDATE tblRepeaterOutputs SET Logic = ? WHERE Channel = ? AND RepeaterID = ?", TSite.DB, dbTransaction))
 				{
 					Database.AddParameter(dbCommand, "type", orMode ? RepeaterType.MimicRR.LOGIC.Or : RepeaterType.MimicRR.LOGIC.And);
 					Database.AddParameter(dbCommand, "chn", this.SelectedOutput);
