@@ -464,15 +464,15 @@ namespace Site_Installer.Repeater
 		}
 
 		/// <summary>
-		/// The list index is used as the combo index, so the combo items must be in the same order
-		/// as the list. Only the first entry's type is checked, and the whole list is skipped if it
+		/// The matching entry is selected in the combo by object, so only entries shown in the
+		/// combo can match. Only the first entry's type is checked, and the whole list is skipped if it
 		/// differs.
 		/// </summary>
 		bool xTrySelect(RadioButton owner, List<RuleSource> stored, ComboBox lst, RuleSource rs) {
-			for (int i = 0; i < stored.Count && i < lst.Items.Count; i++) {
+			for (int i = 0; i < stored.Count; i++) {
 				if (i == 0 && stored[0].GetType() != rs.GetType()) { break; }
-				if (this.xTrySelect(owner, stored[i], rs)) {
-					lst.SelectedIndex = i;
+				if (lst.Items.Contains(stored[i]) && this.xTrySelect(owner, stored[i], rs)) {
+					lst.SelectedItem = stored[i];
 					return true;
 				}
 			}
