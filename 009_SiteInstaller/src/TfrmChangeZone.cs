@@ -59,7 +59,7 @@ namespace Site_Installer
 				ORDER BY number", TSite.DB))
 			{
 				Utils.Database.AddParameter(cmd, "loop", loop_id);
-				IDataReader rdr = cmd.ExecuteReader();
+				using (IDataReader rdr = cmd.ExecuteReader())
 				while (rdr.Read())
 				{
 					// Zone numbers must fit in a byte (0 to 255), or Convert.ToByte throws.
@@ -100,7 +100,7 @@ namespace Site_Installer
 						ORDER BY address", TSite.DB))
 			{
 				Utils.Database.AddParameter(cmd, "zdid", cbxSource.SelectedValue);
-				IDataReader rdr = cmd.ExecuteReader();
+				using (IDataReader rdr = cmd.ExecuteReader())
 				while (rdr.Read())
 				{
 					ListViewItem lvi = new ListViewItem(rdr["Address"].ToString());
@@ -125,7 +125,7 @@ namespace Site_Installer
 						ORDER BY address", TSite.DB))
 			{
 				Utils.Database.AddParameter(cmd, "zdid", cbxDest.SelectedValue);
-				IDataReader rdr = cmd.ExecuteReader();
+				using (IDataReader rdr = cmd.ExecuteReader())
 				while (rdr.Read())
 				{
 					ListViewItem lvi = new ListViewItem(rdr["Address"].ToString());
