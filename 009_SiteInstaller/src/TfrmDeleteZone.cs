@@ -40,11 +40,13 @@ namespace Site_Installer
                 // markers.
                 Database.AddParameter(cmd, "l", loop_id);
 
-                IDataReader reader = cmd.ExecuteReader();
-                while (reader.Read())
+                using (IDataReader reader = cmd.ExecuteReader())
                 {
-                    dgvZone.Rows.Add(reader["realzonenumber"],
-                                     reader["name"]);
+                    while (reader.Read())
+                    {
+                        dgvZone.Rows.Add(reader["realzonenumber"],
+                                         reader["name"]);
+                    }
                 }
             }
 
