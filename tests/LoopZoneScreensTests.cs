@@ -270,6 +270,13 @@ namespace Tests
                 F<ComboBox>(frm, "cbxInputOptions").SelectedValue = TSite.InputOption.IsolateZones;
                 using (Allocate("2"))
                     F<Button>(frm, "butIsolate").PerformClick();
+                // Moving away from isolating asks once; No keeps the action.
+                using (var boxes = new MessageBoxes(DialogResult.No))
+                {
+                    F<ComboBox>(frm, "cbxInputOptions").SelectedValue = TSite.InputOption.Fire;
+                    Assert.Single(boxes.Texts);
+                }
+                Assert.Equal(TSite.InputOption.IsolateZones, F<ComboBox>(frm, "cbxInputOptions").SelectedValue);
                 using (var check = new Modal<ConfigCheckResults>(f => f.DialogResult = DialogResult.OK))
                     frm.Close();
             }

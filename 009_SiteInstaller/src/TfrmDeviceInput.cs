@@ -305,7 +305,7 @@ namespace Site_Installer
         {
             if (!initialising)
             {
-                TSite.InputOption old_val = (TSite.InputOption)this.cbxInputOptions.Tag;
+                TSite.InputOption old_val = this.cbxInputOptions.Tag != null ? (TSite.InputOption)this.cbxInputOptions.Tag : TSite.InputOption.Fire;
                 TSite.InputOption new_val = (TSite.InputOption)this.cbxInputOptions.SelectedValue;
                 bool isolatechanged = old_val == TSite.InputOption.IsolateAddresses
                                       || old_val == TSite.InputOption.IsolateZones;
@@ -351,8 +351,8 @@ namespace Site_Installer
                 }
                 else
                 {
-                    this.initialising = false;
                     this.cbxInputOptions.SelectedValue = old_val;
+                    this.initialising = false;
                 }
             }
         }
