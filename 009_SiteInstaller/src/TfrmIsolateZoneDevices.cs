@@ -60,7 +60,7 @@ namespace Site_Installer
             {
                 Database.AddParameter(cmd, "po", panel_output_id);
 
-                IDataReader reader = cmd.ExecuteReader();
+                using (IDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     int zone = Convert.ToInt32(reader["AddressZone"]);
@@ -97,7 +97,7 @@ namespace Site_Installer
             {
                 Database.AddParameter(cmd, "po", panel_output_id);
 
-                IDataReader reader = cmd.ExecuteReader();
+                using (IDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
                 {
                     int zone = Convert.ToInt32(reader["Number"]);
