@@ -142,6 +142,17 @@ namespace Tests
             Assert.Equal(DeviceI.HeatDetectorA1R.DeviceID, ((LoopAddressLoopLevel)Tile(loop, 1)).DeviceType.TypeID);
             Assert.IsType<LoopAddressLoopLevel>(Tile(loop, 9));
             Assert.IsType<LoopAddressFree>(Tile(loop, 10));
+
+            // Placed in Stairs after an I/O unit was chosen, a voice annunciator's text names
+            // that zone, and it has no inputs.
+            TfrmLpDetails stairs = LoopView(2);
+            ComboBox kinds = F<ComboBox>(stairs, "cbxDevice");
+            kinds.SelectedItem = kinds.Items.Cast<Device>().First(d => d.TypeID == DeviceI.IoUnit.DeviceID);
+            kinds.SelectedItem = kinds.Items.Cast<Device>().First(d => d.TypeID == DeviceI.VoiceAnnunciator.DeviceID);
+            Select(stairs, 20);
+            Call(stairs, "butApply_Click");
+            Assert.Equal("2 " + Site_Installer.Properties.Resources.Address + " 20", Db("SELECT DeviceText FROM tblZonedDevice WHERE Address = 20"));
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM tblZonedDeviceInputs i, tblZonedDevice zd WHERE i.ZonedDeviceID = zd.ZonedDeviceID AND zd.Address = 20"));
         }
 
         [Fact]

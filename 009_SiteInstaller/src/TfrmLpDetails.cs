@@ -158,7 +158,11 @@ namespace Site_Installer
 
           maxDevs = Convert.ToByte(rdr["maxdevices"]);
           if (zone_id > 0)
-            zone_number = Convert.ToInt32(rdr["number"]);
+            using (IDbCommand zcmd = Database.CreateCommand("SELECT number FROM tblZone WHERE zoneid = ?", TSite.DB))
+            {
+              Database.AddParameter(zcmd, "zid", zone_id);
+              zone_number = Convert.ToInt32(zcmd.ExecuteScalar());
+            }
           else
             zone_number = 0;
           zone_baseaddress = Convert.ToInt32(rdr["zonebaseaddress"]);
@@ -473,8 +477,8 @@ namespace Site_Installer
       {
         // Non-fixed devices take their counts from the option lists, which start at 1, so index 2
         // means 3. Only the sounder branch passes fixed as true.
-        maxin = fxd ? maxin : cbxOption1.SelectedIndex + 1;
-        maxout = fxd ? maxout : cbxOption2.SelectedIndex + 1;
+        maxin = fxd || maxin == 0 ? maxin : cbxOption1.SelectedIndex + 1;
+        maxout = fxd || maxout == 0 ? maxout : cbxOption2.SelectedIndex + 1;
         fxd = false;
       }
       TSite.AddDevice(zone_id, addr, type, maxin, maxout, fxd, tn, tv, design);
