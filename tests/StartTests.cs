@@ -181,6 +181,14 @@ namespace Tests
                 Assert.Equal(new[] { files[3], files[5], files[4], files[2], files[1] }, Settings.Default.MRU.Cast<string>());
                 Assert.True(File.Exists(Path.ChangeExtension(files[3], ".old")));
                 Assert.Equal("&1 " + files[3], F<ToolStripMenuItem>(main, "tsiRecent").DropDownItems[0].Text);
+
+                // One whose file has gone is reported, and the program goes on.
+                File.Delete(files[1]);
+                using (var boxes = new MessageBoxes(DialogResult.OK))
+                {
+                    Call(main, "mruToolStripMenuItem_Click", F<ToolStripMenuItem>(main, "tsiRecent").DropDownItems[4], EventArgs.Empty);
+                    Assert.Single(boxes.Texts);
+                }
             }
         }
 

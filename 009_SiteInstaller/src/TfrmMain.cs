@@ -149,8 +149,15 @@ namespace Site_Installer
             string DBName = item.Text.Substring(3, item.Text.Length - 3);
             // A copy of the database is kept beside it with the extension ".old", overwriting any
             // earlier copy, before it is opened.
-            File.Copy(DBName, Path.ChangeExtension(DBName, ".old"), true);
-            LoadDB(DBName);
+            try
+            {
+                File.Copy(DBName, Path.ChangeExtension(DBName, ".old"), true);
+                LoadDB(DBName);
+            }
+            catch (Exception err)
+            {
+                MessageBox.Show(this, err.Message, Resources.GeneralError, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
         }
 
         private void TfrmMain_FormClosed(object sender, FormClosedEventArgs e)
