@@ -87,7 +87,7 @@ namespace Site_Installer
                 Lorletor.Reports.ReportDataTemplate.CheckBox c = p as Lorletor.Reports.ReportDataTemplate.CheckBox;
                 System.Windows.Forms.CheckBox cb = new System.Windows.Forms.CheckBox();
                 cb.Name = c.name;
-                cb.Checked = c.defaultValue;
+                cb.Checked = v != null ? Convert.ToBoolean(v) : c.defaultValue;
                 cb.CheckAlign = ContentAlignment.MiddleCenter;
                 addParamControl(cb, p);
             }
@@ -101,8 +101,8 @@ namespace Site_Installer
                 sc.DisplayMember = csql.display;
                 sc.ValueMember = csql.value;
                 sc.DropDownStyle = ComboBoxStyle.DropDownList;
-                if (v != null) sc.SelectedValue = v;
                 addParamControl(sc, p);
+                if (v != null) sc.SelectedValue = v;
             }
             else if (p is SqlParameter)
             {
