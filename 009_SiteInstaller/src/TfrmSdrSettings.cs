@@ -39,7 +39,7 @@ namespace Site_Installer
 			{
 				cmd.Parameters.Add(TSite.CreateParameter(cmd, "zdid", zdevice_id));
 
-				IDataReader rdr = cmd.ExecuteReader();
+				using (IDataReader rdr = cmd.ExecuteReader())
 
 				while (rdr.Read())
 				{
