@@ -77,13 +77,13 @@ namespace Site_Installer
 
 			this.RefreshPanelOutputs();
 
-			using (IDbCommand db__ = Database.CreateCommand(@"SELECT SupportsIfc, MaxPanels
+			using (IDbCommand cmd = Database.CreateCommand(@"SELECT SupportsIfc, MaxPanels
 				FROM tblPanelType pt, tblPanel p
 				WHERE pt.paneltypeid = p.paneltypeid
 				AND p.panelid = ?", TSite.DB))
 			{
-				Database.AddParameter(db__, "p", this.panel_id);
-				IDataReader dr = db__.ExecuteReader();
+				Database.AddParameter(cmd, "p", this.panel_id);
+				IDataReader dr = cmd.ExecuteReader();
 				while (dr.Read())
 				{
 					this.cmsPanelOutputs_AddIFC.Enabled = Convert.ToBoolean(dr["SupportsIfc"]);
@@ -98,13 +98,13 @@ namespace Site_Installer
 
 		private void xCreatePanelBase(int panelID)
 		{
-			using (IDbCommand db__ = Database.CreateCommand(@"SELECT Address, PanelTypeID
+			using (IDbCommand cmd = Database.CreateCommand(@"SELECT Address, PanelTypeID
 				  FROM tblPanel
 				  WHERE panelid = ?", TSite.DB))
 			{
-				Database.AddParameter(db__, "pid", this.panel_id);
+				Database.AddParameter(cmd, "pid", this.panel_id);
 
-				IDataReader dr = db__.ExecuteReader();
+				IDataReader dr = cmd.ExecuteReader();
 				if (dr.Read())
 				{
 					try
@@ -260,16 +260,16 @@ namespace Site_Installer
 		private bool RefreshPanelOutputs()
 		{
 			this.pnlPanelOutputs.Controls.Clear();
-			using (IDbCommand db__ = Database.CreateCommand(@"SELECT po.*, opot.SupportPulsing, opot.SupportCoincidence, opot.SupportDkGlobal
+			using (IDbCommand cmd = Database.CreateCommand(@"SELECT po.*, opot.SupportPulsing, opot.SupportCoincidence, opot.SupportDkGlobal
 					FROM tblPanelOutputs po, tblPanelOutputType opot 
 					WHERE po.PanelOutputTypeID = opot.PanelOutputTypeID
 					AND opot.SIconfigPos IS NOT NULL
 					AND PanelID = ?
 					ORDER BY opot.SIconfigPos DESC", TSite.DB))
 			{
-				Database.AddParameter(db__, "p", this.panel_id);
+				Database.AddParameter(cmd, "p", this.panel_id);
 
-				using (IDataReader dr = db__.ExecuteReader())
+				using (IDataReader dr = cmd.ExecuteReader())
 				{
 					while (dr.Read())
 					{
@@ -326,14 +326,14 @@ namespace Site_Installer
 				}
 			}
 
-			using (IDbCommand db__ = Database.CreateCommand(@"SELECT pr.*
+			using (IDbCommand cmd = Database.CreateCommand(@"SELECT pr.*
 					FROM tblPanelRelays pr
 					WHERE PanelID = ?
 					ORDER BY pr.number DESC", TSite.DB))
 			{
-				Database.AddParameter(db__, "p", this.panel_id);
+				Database.AddParameter(cmd, "p", this.panel_id);
 
-				using (var dr = db__.ExecuteReader())
+				using (var dr = cmd.ExecuteReader())
 				{
 					while (dr.Read())
 					{
@@ -353,14 +353,14 @@ namespace Site_Installer
 				}
 			}
 
-			using (IDbCommand db__ = Database.CreateCommand(@"SELECT pn.*
+			using (IDbCommand cmd = Database.CreateCommand(@"SELECT pn.*
 					FROM tblPanelNAC pn
 					WHERE PanelID = ?
 					ORDER BY pn.number DESC", TSite.DB))
 			{
-				Database.AddParameter(db__, "p", this.panel_id);
+				Database.AddParameter(cmd, "p", this.panel_id);
 
-				using (var dr = db__.ExecuteReader())
+				using (var dr = cmd.ExecuteReader())
 				{
 					while (dr.Read())
 					{
@@ -400,7 +400,7 @@ namespace Site_Installer
 			// and GROUP BY needs an aggregate. All those rows carry the same panel values.
 			// DeviceCount skips the NULLs from the outer joins, so a panel with no loops gives 0.
 			// Dupe is NULL unless another panel has the same address.
-			using (IDbCommand db__ = Database.CreateCommand(@"SELECT MIN(COALESCE(p.name, pt.name)) AS Name,
+			using (IDbCommand cmd = Database.CreateCommand(@"SELECT MIN(COALESCE(p.name, pt.name)) AS Name,
 					MIN(p.Address) AS Address,
                     MIN(p.ZoneBaseAddress) AS ZoneBaseAddress,
                     MIN(p.SendPanelData) AS SendPanelData,
@@ -421,9 +421,9 @@ namespace Site_Installer
 				AND p.panelid = ?
 				GROUP BY p.panelid", TSite.DB))
 			{
-				Database.AddParameter(db__, "pid", this.panel_id);
+				Database.AddParameter(cmd, "pid", this.panel_id);
 
-				IDataReader dr = db__.ExecuteReader();
+				IDataReader dr = cmd.ExecuteReader();
 				while (dr.Read())
 				{
 					bool rfPanel = Convert.ToBoolean(dr["RFPanel"]);
@@ -502,17 +502,17 @@ namespace Site_Installer
 		{
 			// Each log is listed by its earliest entry stamp. The inner join leaves out logs that
 			// have no entries.
-			using (IDbCommand db__ = Database.CreateCommand(@"SELECT l.logid, MIN(stamp) AS stamp
+			using (IDbCommand cmd = Database.CreateCommand(@"SELECT l.logid, MIN(stamp) AS stamp
 				FROM tblDebugLog l, tblDebugLogEntry le
 				WHERE l.logid = le.logid
 				AND l.panelid = ?
 				GROUP BY l.logid
 				ORDER BY l.logid", TSite.DB))
 			{
-				Database.AddParameter(db__, "pid", this.panel_id);
+				Database.AddParameter(cmd, "pid", this.panel_id);
 
 				DataTable dt = new DataTable();
-				dt.Load(db__.ExecuteReader());
+				dt.Load(cmd.ExecuteReader());
 				this.lstLogs.DataSource = dt;
 			}
 		}
@@ -655,10 +655,10 @@ namespace Site_Installer
 				{
 					int oldAddress;
 
-					using (IDbCommand db__ = Database.CreateCommand("SELECT Address FROM tblPanel WHERE PanelID = ?", TSite.DB, transaction))
+					using (IDbCommand cmd = Database.CreateCommand("SELECT Address FROM tblPanel WHERE PanelID = ?", TSite.DB, transaction))
 					{
-						Database.AddParameter(db__, "id", this.panel_id);
-						oldAddress = Convert.ToInt32(db__.ExecuteScalar());
+						Database.AddParameter(cmd, "id", this.panel_id);
+						oldAddress = Convert.ToInt32(cmd.ExecuteScalar());
 					}
 
 					int newAddress = (int)this.numAddress.Value;
@@ -670,11 +670,11 @@ namespace Site_Installer
 						return;
 					}
 
-					using (IDbCommand db__ = Database.CreateCommand("UPDATE tblPanel SET address = ? WHERE PanelID = ?", TSite.DB, transaction))
+					using (IDbCommand cmd = Database.CreateCommand("UPDATE tblPanel SET address = ? WHERE PanelID = ?", TSite.DB, transaction))
 					{
-						Database.AddParameter(db__, "addr", this.numAddress.Value);
-						Database.AddParameter(db__, "id", this.panel_id);
-						db__.ExecuteNonQuery();
+						Database.AddParameter(cmd, "addr", this.numAddress.Value);
+						Database.AddParameter(cmd, "id", this.panel_id);
+						cmd.ExecuteNonQuery();
 					}
 
 					DialogResult res = MessageBox.Show(this, Properties.Resources.UpdateZoneGroupAddressesMsg,
@@ -687,7 +687,7 @@ namespace Site_Installer
 					{
 						if (res == DialogResult.Yes)
 						{
-							using (IDbCommand db__ = Database.CreateCommand(@"UPDATE tblZoneGroupZones
+							using (IDbCommand cmd = Database.CreateCommand(@"UPDATE tblZoneGroupZones
                                  SET PanelAddress = ?
                                  WHERE PanelAddress = ?", TSite.DB, transaction))
 							{ 
@@ -696,8 +696,8 @@ namespace Site_Installer
 							  // whatever their names: the new address goes into SET and the old
 							  // address into WHERE, so group entries move from the old panel
 							  // address to the new one.
-							  Database.AddParameter(db__, "addrold", newAddress); 
-							  Database.AddParameter(db__, "addrnew", oldAddress); db__.ExecuteNonQuery(); 
+							  Database.AddParameter(cmd, "addrold", newAddress); 
+							  Database.AddParameter(cmd, "addrnew", oldAddress); cmd.ExecuteNonQuery(); 
 							} 
    
 							// After the move, a zone group can hold two rows with the same panel
@@ -731,10 +731,10 @@ namespace Site_Installer
 
 					// The count includes this panel, so more than 1 means another panel shares the
 					// address. This matches the Dupe test in RefreshGeneralPanelSettings.
-					using (IDbCommand db__ = Database.CreateCommand("SELECT COUNT(*) FROM tblPanel WHERE address = ?", TSite.DB))
+					using (IDbCommand cmd = Database.CreateCommand("SELECT COUNT(*) FROM tblPanel WHERE address = ?", TSite.DB))
 					{
-						Database.AddParameter(db__, "addr", newAddress);
-						this.numAddress.BackColor = (Convert.ToInt32(db__.ExecuteScalar()) > 1 ? Color.Red : SystemColors.Window);
+						Database.AddParameter(cmd, "addr", newAddress);
+						this.numAddress.BackColor = (Convert.ToInt32(cmd.ExecuteScalar()) > 1 ? Color.Red : SystemColors.Window);
 					}
 
 					// The address is padded to three digits. For example, address 7, name "Main"
@@ -754,11 +754,11 @@ namespace Site_Installer
 		{
 			if (this.initialising == false)
 			{
-				using (IDbCommand db__ = Database.CreateCommand("UPDATE tblPanel SET name = ? WHERE PanelID = ?", TSite.DB))
+				using (IDbCommand cmd = Database.CreateCommand("UPDATE tblPanel SET name = ? WHERE PanelID = ?", TSite.DB))
 				{
-					Database.AddParameter(db__, "addr", this.tbxPanelName.Text);
-					Database.AddParameter(db__, "id", this.panel_id);
-					db__.ExecuteNonQuery();
+					Database.AddParameter(cmd, "addr", this.tbxPanelName.Text);
+					Database.AddParameter(cmd, "id", this.panel_id);
+					cmd.ExecuteNonQuery();
 				}
 				this.frm_tree.SelectedNode.Text = String.Format(@"{2:000}: {0} ({1})", this.tbxPanelName.Text, this.ptypename, numAddress.Value);
 			}
@@ -799,13 +799,13 @@ namespace Site_Installer
 		{
 			if (this.initialising == false)
 			{
-				using (IDbCommand db__ = Database.CreateCommand(@"UPDATE tblPanel
+				using (IDbCommand cmd = Database.CreateCommand(@"UPDATE tblPanel
 						SET RFFreqCh = ?
 					WHERE PanelID = ?", TSite.DB))
 				{
-					Database.AddParameter(db__, "freq", this.tbxFreqCh.Value);
-					Database.AddParameter(db__, "pid", this.panel_id);
-					db__.ExecuteNonQuery();
+					Database.AddParameter(cmd, "freq", this.tbxFreqCh.Value);
+					Database.AddParameter(cmd, "pid", this.panel_id);
+					cmd.ExecuteNonQuery();
 				}
 			}
 		}
@@ -814,13 +814,13 @@ namespace Site_Installer
 		{
 			if (this.initialising == false)
 			{
-				using (IDbCommand db__ = Database.CreateCommand(@"UPDATE tblPanel
+				using (IDbCommand cmd = Database.CreateCommand(@"UPDATE tblPanel
 						SET RFSerialNo = ?
 					WHERE PanelID = ?", TSite.DB))
 				{
-					Database.AddParameter(db__, "ser", this.tbxSerialNo.Value);
-					Database.AddParameter(db__, "pid", this.panel_id);
-					db__.ExecuteNonQuery();
+					Database.AddParameter(cmd, "ser", this.tbxSerialNo.Value);
+					Database.AddParameter(cmd, "pid", this.panel_id);
+					cmd.ExecuteNonQuery();
 				}
 			}
 		}
@@ -865,13 +865,13 @@ namespace Site_Installer
 		{
 			if (this.initialising == false)
 			{
-				using (IDbCommand db__ = Database.CreateCommand(@"UPDATE tblPanel
+				using (IDbCommand cmd = Database.CreateCommand(@"UPDATE tblPanel
 						SET RFSystemID = ?
 					WHERE PanelID = ?", TSite.DB))
 				{
-					Database.AddParameter(db__, "id", this.tbxSysID.Value);
-					Database.AddParameter(db__, "pid", this.panel_id);
-					db__.ExecuteNonQuery();
+					Database.AddParameter(cmd, "id", this.tbxSysID.Value);
+					Database.AddParameter(cmd, "pid", this.panel_id);
+					cmd.ExecuteNonQuery();
 				}
 			}
 		}
@@ -882,14 +882,14 @@ namespace Site_Installer
 			// queried.
 			if (this.lstLogs.SelectedValue != null)
 			{
-				using (IDbCommand db__ = Database.CreateCommand(@"SELECT le.stamp, le.message
+				using (IDbCommand cmd = Database.CreateCommand(@"SELECT le.stamp, le.message
 					FROM tblDebugLogEntry le
 					WHERE le.logid = ?
 					ORDER BY le.logentryid", TSite.DB))
 				{
-					Database.AddParameter(db__, "lid", this.lstLogs.SelectedValue);
+					Database.AddParameter(cmd, "lid", this.lstLogs.SelectedValue);
 					DataTable dt = new DataTable();
-					dt.Load(db__.ExecuteReader());
+					dt.Load(cmd.ExecuteReader());
 					this.gridLogEntries.DataSource = dt;
 				}
 
@@ -924,10 +924,10 @@ namespace Site_Installer
 				return;
 			}
 
-			using (IDbCommand db__ = Database.CreateCommand("DELETE FROM tblDebugLog WHERE LogID = ?", TSite.DB))
+			using (IDbCommand cmd = Database.CreateCommand("DELETE FROM tblDebugLog WHERE LogID = ?", TSite.DB))
 			{
-				Database.AddParameter(db__, "logid", this.lstLogs.SelectedValue);
-				db__.ExecuteNonQuery();
+				Database.AddParameter(cmd, "logid", this.lstLogs.SelectedValue);
+				cmd.ExecuteNonQuery();
 			}
 
 			this.gridLogEntries.DataSource = null;
@@ -967,11 +967,11 @@ namespace Site_Installer
 				IDbTransaction transaction = TSite.DB.BeginTransaction();
 				try
 				{
-					using (IDbCommand db__ = Database.CreateCommand("UPDATE tblPanel SET zonebaseaddress = ? WHERE PanelID = ?", TSite.DB, transaction))
+					using (IDbCommand cmd = Database.CreateCommand("UPDATE tblPanel SET zonebaseaddress = ? WHERE PanelID = ?", TSite.DB, transaction))
 					{
-						Database.AddParameter(db__, "addr", this.numZoneBaseAddress.Value);
-						Database.AddParameter(db__, "id", this.panel_id);
-						db__.ExecuteNonQuery();
+						Database.AddParameter(cmd, "addr", this.numZoneBaseAddress.Value);
+						Database.AddParameter(cmd, "id", this.panel_id);
+						cmd.ExecuteNonQuery();
 					}
 
 					transaction.Commit();
@@ -996,11 +996,11 @@ namespace Site_Installer
 			if (this.initialising == false) {
 				IDbTransaction transaction = TSite.DB.BeginTransaction();
 				try {
-					using (IDbCommand db__ = Database.CreateCommand("UPDATE tblPanel SET SendPanelData = ? WHERE PanelID = ?", TSite.DB, transaction)) {
+					using (IDbCommand cmd = Database.CreateCommand("UPDATE tblPanel SET SendPanelData = ? WHERE PanelID = ?", TSite.DB, transaction)) {
 						// The mode is stored as the byte value of the enum.
-						Database.AddParameter(db__, "SendPanelData", (byte)((SendOption)this.cboSendMode.SelectedItem).Value);
-						Database.AddParameter(db__, "id", this.panel_id);
-						db__.ExecuteNonQuery();
+						Database.AddParameter(cmd, "SendPanelData", (byte)((SendOption)this.cboSendMode.SelectedItem).Value);
+						Database.AddParameter(cmd, "id", this.panel_id);
+						cmd.ExecuteNonQuery();
 					}
 
 					transaction.Commit();
