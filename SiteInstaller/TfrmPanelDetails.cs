@@ -692,19 +692,18 @@ namespace Site_Installer
                                  WHERE PanelAddress = ?", TSite.DB, transaction))
 							{ 
 							  
-							  // The placeholders are filled in the order the values are added,
-							  // whatever their names: the new address goes into SET and the old
-							  // address into WHERE, so group entries move from the old panel
-							  // address to the new one.
-							  Database.AddParameter(cmd, "addrold", newAddress); 
-							  Database.AddParameter(cmd, "addrnew", oldAddress); cmd.ExecuteNonQuery(); 
+							  // The placeholders are filled in the order the values are added:
+							  // the new address goes into SET and the old address into WHERE, so
+							  // group entries move from the old panel address to the new one.
+							  Database.AddParameter(cmd, "addrnew", newAddress); 
+							  Database.AddParameter(cmd, "addrold", oldAddress); cmd.ExecuteNonQuery(); 
 							} 
    
 							// After the move, a zone group can hold two rows with the same panel
 							// address and zone number. This removes the lowest-ID row of each such
 							// set, one row per set on each run, across all zone groups and not
 							// just this panel.
-							using (IDbCommand db1__ = Database.CreateCommand(@"DELETE FROM tblZoneGroupZones
+							using (IDbCommand cmd = Database.CreateCommand(@"DELETE FROM tblZoneGroupZones
                                   WHERE ZoneGroupZoneID IN(
                                             SELECT MIN(zgz.ZoneGroupZoneID) as ZoneGroupZoneID
                                             FROM tblZoneGroupZones zgz
@@ -713,7 +712,7 @@ namespace Site_Installer
                                             HAVING Count(ZoneNumber) > 1)", TSite.DB, transaction))
 							{ 
 							  
-							  db1__.ExecuteNonQuery();						 
+							  cmd.ExecuteNonQuery();						 
 							}
 						}
 					}
