@@ -31,7 +31,7 @@ namespace Site_Installer.LoopCalc
             // Products
             {
                 List<AuxBoardProduct> products = new List<AuxBoardProduct>();
-                sGetProductsFromDB(mPanel.ID, products);
+                sGetProductsFromDB(mPanel.ID, products, tx);
                 foreach (AuxBoardProduct product in products)
                     xAdd(product.ID, product.ProductCode, product.Amount);
             }
@@ -179,15 +179,14 @@ namespace Site_Installer.LoopCalc
             }
         } // sGetProducts
 
-        public static void sGetProductsFromDB(int panelID, List<AuxBoardProduct> products)
+        public static void sGetProductsFromDB(int panelID, List<AuxBoardProduct> products, IDbTransaction tx = null)
         {
             products.Clear();
-            // This read passes no transaction, unlike the writes in this dialog.
             using (IDbCommand selCmd = Database.CreateCommand(
 			  "SELECT AuxBoardProdID, ProductCode, Amount\r\n" +
 			  "\t\t\t\t  FROM tblAuxBoardProds\r\n" +
 			  "\t\t\t\t  WHERE PanelID = ?\r\n" +
-			  "\t\t\t\t  ORDER BY AuxBoardProdID", TSite.DB))
+			  "\t\t\t\t  ORDER BY AuxBoardProdID", TSite.DB, tx))
             {
                 Database.AddParameter(selCmd, "id", panelID);
                 using (IDataReader reader = selCmd.ExecuteReader())
