@@ -130,13 +130,12 @@ namespace Site_Installer
                 string entry = sp.ReadLine().Trim();
                 if (entry.Length > 0)
                 {
+                    // The positional parameters are added fresh for each line. Without clearing,
+                    // they would pile up on the reused command, also after a failed insert.
                     insLogEntry.Parameters.Clear();
                     Database.AddParameter(insLogEntry, "lid", this.logID);
                     Database.AddParameter(insLogEntry, "msg", entry);
                     insLogEntry.ExecuteNonQuery();
-                    // The positional parameters are added fresh for each line. Without clearing,
-                    // they would pile up on the reused command.
-                    insLogEntry.Parameters.Clear();
                     this.gridLog.BeginInvoke((MethodInvoker)delegate() { this.logToWindow(entry); });
                 }
             }

@@ -238,18 +238,12 @@ namespace Site_Installer.LoopCalc
         /// <summary>
         /// Clears products, then loads the panel's rows in ConvSounderID order.
         /// </summary>
-        public static void sGetSounderProducts(int panelID, List<SounderProduct> products)
-        {
-            sGetSounderProducts(panelID, products, null);
-        }
-
-        private static void sGetSounderProducts(int panelID, List<SounderProduct> products, IDbTransaction tx)
+        public static void sGetSounderProducts(int panelID, List<SounderProduct> products, IDbTransaction tx = null)
         {
             products.Clear();
 
-            using (IDbCommand cmd = Database.CreateCommand("SELECT ConvSounderID, ProductCode, Amount\r\n\t\t\t\t  FROM tblConvSounderProds\r\n\t\t\t\t  WHERE PanelID = ?\r\n\t\t\t\t  ORDER BY ConvSounderID", TSite.DB))
+            using (IDbCommand cmd = Database.CreateCommand("SELECT ConvSounderID, ProductCode, Amount\r\n\t\t\t\t  FROM tblConvSounderProds\r\n\t\t\t\t  WHERE PanelID = ?\r\n\t\t\t\t  ORDER BY ConvSounderID", TSite.DB, tx))
             {
-                cmd.Transaction = tx;
                 
                 Database.AddParameter(cmd, "id", panelID);
                 using (IDataReader reader = cmd.ExecuteReader())
