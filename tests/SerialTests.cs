@@ -30,6 +30,13 @@ public class SerialTests
                 Assert.StartsWith("<html>", log);
                 Assert.Contains("<td>Power on</td>", log);
                 Assert.Equal(0, job.Content.Length % 128);
+
+                // The first block's ACK lost on the line: the block comes again and is kept once.
+                panel.StandardInput.WriteLine("noise");
+                while (panel.StandardOutput.ReadLine() != "noise") { }
+                SerialOld.XModemRecvOld again = new SerialOld.XModemRecvOld("/dev/ttyS" + n);
+                again.Begin();
+                Assert.Equal(job.Content, again.Content);
             }
             finally
             {

@@ -70,6 +70,8 @@ namespace Lorletor.Utils
                                 Array.Resize(ref res, count * 128);
                                 Array.Copy(d, 3, res, (count - 1) * 128, 128);
                                 UpdateStage(String.Format(Properties.Resources.LogRetrProgress, res.Length, count));
+                                count++;
+                                num++;
                             }
                             else if (d[1] > count) //abort with repeated NAKs
                             {
@@ -77,11 +79,9 @@ namespace Lorletor.Utils
                                     s.Write(new byte[] { 0x15 }, 0, 1); // NAK
                                 throw new Exception(Properties.Resources.LogDownloadCorrupted);
                             }
+                            // A block sent again after a lost ACK is ACKed once more and not
+                            // stored; count and num advance only with a stored block.
                             s.Write(new byte[] { 0x06 }, 0, 1); // ACK
-                            // Any other valid block is ACKed, and count and num still advance, so
-                            // the two stay equal.
-                            count++;
-                            num++;
                         }
                     } //while not cancelled
                     // Acknowledges EOT, and also runs after a cancel.

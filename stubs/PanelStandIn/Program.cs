@@ -12,7 +12,7 @@
 // speaks first, so, as on a panel's own menu, type "get" (the program gets the configuration) or
 // "set" (the program sends one) before the job; "quit" ends. A repeater (led, mimic) waits for its
 // rules at every opening. The program opening the port needs the shim libserialshim.so preloaded.
-// Faults of the line, typed like the commands: "noise" garbles the next packet or row the device
+// Faults of the line, typed like the commands: "noise" garbles the next packet, row or ACK the device
 // receives (one bit flipped), "off" switches the device off (it answers nothing), "on" back on.
 using System;
 using System.Collections.Generic;
@@ -643,12 +643,20 @@ namespace PanelStandIn
                 block[131] = (byte)(c >> 8);
                 block[132] = (byte)c;
                 int tries = 0;
+                byte answer;
                 do
                 {
                     if (++tries > 10)
                         throw new Exception("event log refused");
                     Write(block);
-                } while (ReadByte() != 0x06);
+                    answer = ReadByte();
+                    // A garbled ACK is taken as lost: the block goes again.
+                    if (noise)
+                    {
+                        noise = false;
+                        answer ^= 0x10;
+                    }
+                } while (answer != 0x06);
             }
             Write(0x04);
             Expect(0x06);
