@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.IO;
+using System.Linq;
 using Lorletor.Panel.ConfigTransfer.UK;
 using Lorletor.Panel.ConfigTransfer.UK.Properties;
 using Xunit;
@@ -167,6 +168,13 @@ namespace Tests
                 Assert.Equal(PanelConfig.Panel.PanelOutput.PanelAddressListType.Zones, panel.Outputs[PanelConfig.Panel.OutputTypeID.FPE].ListType);
                 Assert.Single(panel.Outputs[PanelConfig.Panel.OutputTypeID.FPE].Addresses);
                 Assert.Equal(250, panel.ZoneGroups[249].Number);
+
+                // Loaded for a repeater, a panel whose only loop is number 2 gets loops 1, 3 and 4 beside it.
+                Scalar(db, "UPDATE tblLoop SET LoopNumber = 2 WHERE PanelID = ?", id);
+                PanelConfig repeater = new PanelConfig();
+                Assert.True(System.Threading.Tasks.Task.Run(() => repeater.LoadFromDatabase(db, id, true)).Wait(10000));
+                Assert.Equal(new byte[] { 1, 2, 3, 4 }, repeater.XPanel.Loops.Keys.OrderBy(k => k).ToArray());
+                Assert.Equal("Plant room", repeater.XPanel.Loops[2].Devices[1].Text);
             }
         }
     }

@@ -1173,11 +1173,12 @@ namespace Lorletor.Panel.ConfigTransfer.UK
         loop.Number = Convert.ToByte(r["LoopNumber"]);
         panel.Loops[loop.Number] = loop;
       }
-      // For a repeater, loops are added up to four, each numbered Count + 1.
+      // For a repeater, loops are added up to four, each with the lowest number not yet taken.
       while(this.panel.Loops.Count < 4 && targetIsRepeater != false)
       {
         Loop loop = new Loop(panel);
-        loop.Number = (byte)(panel.Loops.Count + 1);
+        loop.Number = 1;
+        while (panel.Loops.ContainsKey(loop.Number)) loop.Number++;
         panel.Loops[loop.Number] = loop;
       }
     }
