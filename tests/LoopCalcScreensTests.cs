@@ -165,6 +165,15 @@ namespace Tests
             Assert.Equal(50, Ctl<NumericUpDown>("numLenTotal").Value);
             // The unit draws 0.5 mA and its end node 1.5 mA: 30 m of the whole loop, 20 m of its last two.
             Assert.Equal("0.01 / 0.0020", grid.Rows[4].Cells["colStatusIdle"].Value);
+
+            // A type with no product in the catalogue loads without currents, listed and estimated alike.
+            Exec("INSERT INTO tblZonedDevice(ZoneID, DeviceID, Address) VALUES(2, 16, 9)");
+            Exec("INSERT INTO tblEstimatedDevice(LoopID, DeviceType, ProductCode, Config, Amount) VALUES(2, 16, '', '', 1)");
+            using (PnlLoopCalc calc = Reopened())
+                Assert.Equal(5, calc.LoopStats[1].DeviceCount);
+            Exec("UPDATE tblPanel SET CalculationMode = 1");
+            using (PnlLoopCalc calc = Reopened())
+                Assert.Equal(1, calc.LoopStats[1].DeviceCount);
         }
 
         [Theory]

@@ -567,7 +567,9 @@ namespace Site_Installer.LoopCalc
 									xUpdateZMUSubDevices(true, zonedDeviceID, calcDevice);//Call must occur after the length and product data have been set up
 								}
 								calcDevice.TypeDesc = device.DeviceTypeName;
-								calcDevice.ProductDesc = currentProd.ID + ": " + currentProd.Name;
+								// A type with no products shows the placeholder, as its grid cell does.
+								XMLProduct descProd = (XMLProduct)currentProd ?? new XMLProduct.NoProduct();
+								calcDevice.ProductDesc = descProd.ID + ": " + descProd.Name;
 
 								if (mFillGrid)
 								{
@@ -1452,7 +1454,8 @@ namespace Site_Installer.LoopCalc
 								calcDevice.IsZMU = device is Lorletor.Device.ZMUType;
 								calcDevice.UpdateData(0, prod);
 								calcDevice.TypeDesc = device.DeviceTypeName;
-								calcDevice.ProductDesc = prod.ID + ": " + prod.Name;
+								XMLProduct descProd = (XMLProduct)prod ?? new XMLProduct.NoProduct();
+								calcDevice.ProductDesc = descProd.ID + ": " + descProd.Name;
 								if (deviceType == 14)
 									xUpdateZMUSubDevices(false, dbID, calcDevice);
 								mLoopCalc.Devices.Add(calcDevice);
