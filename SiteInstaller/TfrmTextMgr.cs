@@ -349,41 +349,42 @@ namespace Site_Installer
 																			"\t\t\t\tORDER BY {1}", idColumn, (cmbSort.SelectedItem as SortItem).SQL), TSite.DB))
 			{
 				Database.AddParameter(cmd, "id", id);
-				IDataReader reader = cmd.ExecuteReader();
-
-				// Refilling discards unsaved edits. For that reason the sort box is disabled once
-				// any cell changes.
-				this.grdText.Rows.Clear();
-				// Mono raises CellValueChanged for the cells Rows.Add fills; they are not changes.
-				this.ignoreCellChanges = true;
-				while (reader.Read())
+				using (IDataReader reader = cmd.ExecuteReader())
 				{
-					object[] vals = new object[this.grdText.ColumnCount];
-                    vals[this.colID.Index] = Convert.ToInt32(reader["zoneddeviceid"]);
-					vals[this.colChanged.Index] = false;
-					vals[this.colRealZoneNo.Index] = Convert.ToInt32(reader["realnumber"]);
-					// The loaded real zone number is kept beside the editable copy so saving can
-					// tell whether the device must move to another zone.
-					vals[this.colRealZoneNoOrig.Index] = Convert.ToInt32(reader["realnumber"]);
-					vals[this.colLoop.Index] = Convert.ToByte(reader["loopnumber"]);
-					vals[this.colAddress.Index] = Convert.ToByte(reader["address"]);
-					vals[this.colZone.Index] = Convert.ToString(reader["name"]);
-					vals[this.colText.Index] = Convert.ToString(reader["devicetext"]);
-					// Dates that are NULL in the database leave the cell empty rather than holding
-					// a default date.
-					if (!reader.IsDBNull(reader.GetOrdinal("firstuse"))) vals[this.colDateFirstUse.Index] = Convert.ToDateTime(reader["firstuse"]);
-					if (!reader.IsDBNull(reader.GetOrdinal("lastintervention"))) vals[this.colIntervention.Index] = Convert.ToDateTime(reader["lastintervention"]);
-					vals[this.colComment.Index] = Convert.ToString(reader["comment"]);
-					vals[this.colPanelID.Index] = Convert.ToByte(reader["panelid"]);
-					vals[this.colPanelAddr.Index] = Convert.ToByte(reader["paddr"]);
-					vals[this.colPanelName.Index] = Convert.ToString(reader["pname"]);
-					if (!reader.IsDBNull(reader.GetOrdinal("zoneaddress"))) vals[this.colZA.Index] = Convert.ToByte(reader["zoneaddress"]);
+					// Refilling discards unsaved edits. For that reason the sort box is disabled once
+					// any cell changes.
+					this.grdText.Rows.Clear();
+					// Mono raises CellValueChanged for the cells Rows.Add fills; they are not changes.
+					this.ignoreCellChanges = true;
+					while (reader.Read())
+					{
+						object[] vals = new object[this.grdText.ColumnCount];
+						vals[this.colID.Index] = Convert.ToInt32(reader["zoneddeviceid"]);
+						vals[this.colChanged.Index] = false;
+						vals[this.colRealZoneNo.Index] = Convert.ToInt32(reader["realnumber"]);
+						// The loaded real zone number is kept beside the editable copy so saving can
+						// tell whether the device must move to another zone.
+						vals[this.colRealZoneNoOrig.Index] = Convert.ToInt32(reader["realnumber"]);
+						vals[this.colLoop.Index] = Convert.ToByte(reader["loopnumber"]);
+						vals[this.colAddress.Index] = Convert.ToByte(reader["address"]);
+						vals[this.colZone.Index] = Convert.ToString(reader["name"]);
+						vals[this.colText.Index] = Convert.ToString(reader["devicetext"]);
+						// Dates that are NULL in the database leave the cell empty rather than holding
+						// a default date.
+						if (!reader.IsDBNull(reader.GetOrdinal("firstuse"))) vals[this.colDateFirstUse.Index] = Convert.ToDateTime(reader["firstuse"]);
+						if (!reader.IsDBNull(reader.GetOrdinal("lastintervention"))) vals[this.colIntervention.Index] = Convert.ToDateTime(reader["lastintervention"]);
+						vals[this.colComment.Index] = Convert.ToString(reader["comment"]);
+						vals[this.colPanelID.Index] = Convert.ToInt32(reader["panelid"]);
+						vals[this.colPanelAddr.Index] = Convert.ToByte(reader["paddr"]);
+						vals[this.colPanelName.Index] = Convert.ToString(reader["pname"]);
+						if (!reader.IsDBNull(reader.GetOrdinal("zoneaddress"))) vals[this.colZA.Index] = Convert.ToByte(reader["zoneaddress"]);
 
-					vals[this.colType.Index] = Device.Create(Convert.ToByte(reader["deviceid"]), typeof(FireDevice)).DeviceTypeName;
+						vals[this.colType.Index] = Device.Create(Convert.ToByte(reader["deviceid"]), typeof(FireDevice)).DeviceTypeName;
 
-					this.grdText.Rows.Add(vals);
+						this.grdText.Rows.Add(vals);
+					}
+					this.ignoreCellChanges = false;
 				}
-				this.ignoreCellChanges = false;
 			}
 
 			// The length limit for text cells comes from settings and applies to typed input.
@@ -513,8 +514,8 @@ namespace Site_Installer
 				}
 				else
 				{
-					// Don't search just do it
-					for (int i = 1; i < data.Count; i++)
+					// Don't search just do it, down to the grid's last row
+					for (int i = 1; i < data.Count && row_idx + i - 1 < grdText.Rows.Count; i++)
 						for (int j = 0; j < data[i].Count; j++)
 							if (data[i][j].Length > 0)
 								grdText[coldef[j], row_idx + i - 1].Value = data[i][j];
@@ -524,12 +525,14 @@ namespace Site_Installer
 			{
 				// With no header, values land positionally from col_idx and row_idx. Only editable
 				// columns are written, but an empty or skipped value still moves on to the next
-				// column.
+				// column. Lines and cells past the grid's last row and column are dropped.
 				foreach (List<string> row in data)
 				{
+					if (row_idx >= this.grdText.Rows.Count) break;
 					int j = col_idx;
 					foreach (string val in row)
 					{
+						if (j >= this.grdText.ColumnCount) break;
 						if (val.Length > 0 && this.editable.Contains(this.grdText.Columns[j])) this.grdText[j, row_idx].Value = val;
 						j++;
 					}

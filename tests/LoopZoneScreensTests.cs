@@ -459,8 +459,15 @@ namespace Tests
                 grid[zone, 0].Value = "Hallway";
                 // Pasted lines (the paste button and a drop hand them on alike) fill the texts from the row.
                 Call(mgr, "importExternalText", text, 1, "Call point by lift\r\nPlant room");
+                // Lines and cells past the grid's last row and column are dropped, with or without a heading.
+                int last = grid.Rows.Count - 1;
+                Call(mgr, "importExternalText", text, last, "Stairs\t\t\tBy the lift\tSpare\r\nBeyond");
+                Call(mgr, "importExternalText", text, last - 1, grid.Columns[text].HeaderText + "\r\nUpper hall\r\nStairs landing\r\nBeyond");
                 Call(mgr, "butClose_Click");
             }
+            Assert.Equal("Upper hall", Db("SELECT DeviceText FROM tblZonedDevice WHERE ZonedDeviceID = ?", mIO2));
+            Assert.Equal("Stairs landing", Db("SELECT DeviceText FROM tblZonedDevice WHERE ZonedDeviceID = ?", mStairs));
+            Assert.Equal("By the lift", Db("SELECT Comment FROM tblZonedDevice WHERE ZonedDeviceID = ?", mStairs));
             Assert.Equal("Front door", Db("SELECT DeviceText FROM tblZonedDevice WHERE ZonedDeviceID = ?", mOptical));
             Assert.Equal("Plant room", Db("SELECT DeviceText FROM tblZonedDevice WHERE ZonedDeviceID = ?", mIO));
             Assert.Equal("Hallway", Db("SELECT Name FROM tblZone WHERE ZoneID = 1"));
@@ -468,6 +475,14 @@ namespace Tests
             // Shown again on reopening.
             using (TfrmTextMgr mgr = TfrmTextMgr.ByZoneID(1))
                 Assert.Equal("Call point by lift", F<DataGridView>(mgr, "grdText")[mgr.ColIndexDeviceText, 1].Value);
+
+            // A panel whose ID has grown past 255 lists its devices too.
+            mSite.Scalar("INSERT INTO tblPanel (PanelID, PanelTypeID, SiteID, Name, Address, PanelText, DayStart, NightStart, ZoneBaseAddress) VALUES(300, 7, 1, ?, 2, ?, 0, 0, 1)", "Annex", "Annex");
+            mSite.Scalar("INSERT INTO tblLoop(PanelID, LoopNumber) VALUES(300, 1)");
+            mSite.Scalar("INSERT INTO tblZone(LoopID, Name, Number) VALUES(2, ?, 1)", "Annex hall");
+            TSite.AddDevice(3, 1, DeviceI.OpticalDetector.DeviceID, 1, 0, false, "", "", "Annex optical");
+            using (TfrmTextMgr mgr = TfrmTextMgr.ByLoop(2))
+                Assert.Equal("Annex optical", F<DataGridView>(mgr, "grdText")[mgr.ColIndexDeviceText, 0].Value);
         }
         #endregion
 
