@@ -40,16 +40,16 @@ namespace Site_Installer
             {
                 Database.AddParameter(cmd, "realzoneno", realzoneno);
 
-                IDataReader dr = cmd.ExecuteReader();
-                while (dr.Read())
-                {
-                    object[] values = new object[dgvZone.ColumnCount];
-                    dr.GetValues(values);
-                    dgvZone.Rows.Add(values);
-                    // Each row overwrites the label, so the last row's zone name wins. With no
-                    // rows, it keeps its previous text.
-                    lblGName.Text = System.Convert.ToString(dr["name"]);
-                }
+                using (IDataReader dr = cmd.ExecuteReader())
+                    while (dr.Read())
+                    {
+                        object[] values = new object[dgvZone.ColumnCount];
+                        dr.GetValues(values);
+                        dgvZone.Rows.Add(values);
+                        // Each row overwrites the label, so the last row's zone name wins. With no
+                        // rows, it keeps its previous text.
+                        lblGName.Text = System.Convert.ToString(dr["name"]);
+                    }
             }
             dgvZone.CellValueChanged += dgvZone_CellValueChanged;
             lblGNo.Text = realzoneno.ToString();
@@ -92,7 +92,7 @@ namespace Site_Installer
 
                 try
                 {
-                    using (IDbCommand updCmd = Database.CreateCommand("UPDATE tblZonedDevice SET zoneaddress = ? WHERE zoneddeviceid = ?", TSite.DB))
+                    using (IDbCommand updCmd = Database.CreateCommand("UPDATE tblZonedDevice SET zoneaddress = ? WHERE zoneddeviceid = ?", TSite.DB, tr))
                         using (IDbCommand cmd = Database.CreateCommand(
 							"SELECT zoneddeviceid\r\n" +
 							"\t\t\t\t\t\t\t  FROM tblZonedDevice zd, tblZone z, tblLoop l, tblPanel p\r\n" +
@@ -101,20 +101,20 @@ namespace Site_Installer
 							"\t\t\t\t\t\t\t  AND p.panelid = l.panelid\r\n" +
 							"\t\t\t\t\t\t\t  AND (z.number+p.zonebaseaddress-1) = ?\r\n" +
 							"\t\t\t\t\t\t\t  ORDER BY p.address, l.loopnumber, zd.address",
-                            TSite.DB))
+                            TSite.DB, tr))
                         {
                             Database.AddParameter(cmd, "realzoneno", realzoneno);
 
-                            IDataReader dr = cmd.ExecuteReader();
-                            while (dr.Read())
-                            {
-                                Database.AddParameter(updCmd, "za", zid++);
-                                Database.AddParameter(updCmd, "zid", System.Convert.ToInt32(dr["zoneddeviceid"]));
-                                updCmd.ExecuteNonQuery();
-                                // Parameters are positional and added per row. Without clearing,
-                                // each execution would carry the previous rows' parameters too.
-                                updCmd.Parameters.Clear();
-                            }
+                            using (IDataReader dr = cmd.ExecuteReader())
+                                while (dr.Read())
+                                {
+                                    Database.AddParameter(updCmd, "za", zid++);
+                                    Database.AddParameter(updCmd, "zid", System.Convert.ToInt32(dr["zoneddeviceid"]));
+                                    updCmd.ExecuteNonQuery();
+                                    // Parameters are positional and added per row. Without clearing,
+                                    // each execution would carry the previous rows' parameters too.
+                                    updCmd.Parameters.Clear();
+                                }
                         }
                     tr.Commit();
                 }
@@ -132,8 +132,8 @@ namespace Site_Installer
             try
             {
                 // ToByte limits addresses to 0–255 and turns an empty cell into 0. Text that does
-                // not convert throws, the empty catch skips the update, and the grid keeps the
-                // typed value.
+                // not convert, or an update that fails, throws: the error is shown and the grid
+                // reloaded with the stored values once the edit has ended.
                 byte newza = System.Convert.ToByte(dgvZone[e.ColumnIndex, e.RowIndex].Value);
                 using (IDbCommand cmd = Database.CreateCommand(
                     "UPDATE tblZonedDevice SET zoneaddress = ? WHERE zoneddeviceid = ?", TSite.DB))
@@ -144,8 +144,10 @@ namespace Site_Installer
                     cmd.ExecuteNonQuery();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
+                BeginInvoke(new MethodInvoker(refreshGrid));
             }
         }
     }

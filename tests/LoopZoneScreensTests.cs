@@ -406,6 +406,7 @@ namespace Tests
         public void GermanZones_NumberedAutomaticallySetAndCleared()
         {
             TGmnZoneSettings view = new TGmnZoneSettings(mTree, 1);
+            new Form { Controls = { view } }.Show();
             // Opening the view leaves the zone addresses as they are.
             Assert.Equal(0, Count("SELECT COUNT(*) FROM tblZonedDevice WHERE ZoneAddress IS NOT NULL"));
             using (new MessageBoxes(DialogResult.Yes))
@@ -417,6 +418,14 @@ namespace Tests
             grid[F<DataGridViewColumn>(view, "colZnAddr").Index, 0].Value = "12";
             Assert.Equal(12, Convert.ToInt32(Db("SELECT ZoneAddress FROM tblZonedDevice WHERE ZonedDeviceID = ?", mOptical)));
             Assert.Equal("12", Convert.ToString(new TGmnZoneSettings(mTree, 1).Controls.Find("dgvZone", true).Cast<DataGridView>().Single()[7, 0].Value));
+            // An address past 255 is not saved: the error is shown and the stored 12 comes back.
+            using (MessageBoxes boxes = new MessageBoxes(DialogResult.OK))
+            {
+                grid[F<DataGridViewColumn>(view, "colZnAddr").Index, 0].Value = "300";
+                Assert.Single(boxes.Texts);
+            }
+            Application.DoEvents();
+            Assert.Equal("12", Convert.ToString(grid[F<DataGridViewColumn>(view, "colZnAddr").Index, 0].Value));
 
             using (new MessageBoxes(DialogResult.Yes))
                 Call(view, "butClear_Click");
